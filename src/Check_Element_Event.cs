@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour.
+/// </summary>
+public class Check_Element_Event : MonoBehaviour 
+{
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CloseCoverWindow : MonoBehaviour {
+
+    /// <summary>
+    /// Acts on press-down, not on click.
+    /// </summary>
+    void OnPress(bool isDown)
+    {
+        if (isDown)
+        {
+            GameObject UI_Obj = GameObject.FindWithTag("UI");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CloseMaterialEncourage : MonoBehaviour
+{
+
+    void OnClick()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ClothingDepotToDepot : MonoBehaviour {
+	
+	void OnClick()
+    {
+	}
+}

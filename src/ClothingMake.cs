@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ClothingMake : MonoBehaviour {
+
+	void OnClick()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MatchEntry_Close : MonoBehaviour {
+
+	void OnClick()
+    {
+
+    }
+}
