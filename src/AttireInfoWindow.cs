@@ -265,7 +265,7 @@ public class AttireInfoWindow :MonoBehaviour
 			if(result == 2)
 			{
 				ItemDesc info  = new ItemDesc();
-				info.type = (uint)EItemType.EITEM_ATTIRE;
+				info.type = (int)EItemType.EITEM_ATTIRE;
 				info.FillParam(nNumID:nIID,nCount:1);
 				GameData.ShowItemGet(info);
 
@@ -320,7 +320,7 @@ public class AttireInfoWindow :MonoBehaviour
 						// m_Data.nItemID.
 						int nClothingID = (int)resp["cloth"];
 						ItemDesc info  = new ItemDesc();
-						info.type = (uint)EItemType.EITEM_ATTIRE;
+						info.type = (int)EItemType.EITEM_ATTIRE;
 						info.FillParam(nNumID:nClothingID,nCount:1);
 						GameData.ShowItemGet(info);
 						
@@ -348,7 +348,7 @@ public class AttireInfoWindow :MonoBehaviour
 					{
 						int nClothingID = (int)resp["cloth"];
 						ItemDesc info  = new ItemDesc();
-						info.type = (uint)EItemType.EITEM_ATTIRE;
+						info.type = (int)EItemType.EITEM_ATTIRE;
 						info.FillParam(nNumID:nClothingID,nCount:1);
 						GameData.ShowItemGet(info);
 						

@@ -63,6 +63,40 @@ public class AttireTle
         SPECIAL,
         BAG,
         AVTMAX,
+        // Second naming, one per AvtData slot; a value is the part that slot wears.
+        AVTMIN = HAIRBACK,
+        AVTHare = HAIRFRONT,
+        AVTCoat = OVERCOAT,
+        AVTUpDress = CLOTH,
+        AVTDownDress = PANTS,
+        AVTOnePiece = DRESS,
+        AVTStocking = SOCKS,
+        AVTShoes = SHOOES,
+        AVTDeck_Head = HEADDRESS,
+        AVTDeck_Ear = EARRINGS,
+        AVTDeck_Neck = NECKLACE,
+        AVTDeck_Hand = BRACELET,
+        AVTDeck_Middle = WAISTDEC,
+        AVTDeck_Leg = ANKLET,
+        AVTDeck_Other = SPECIAL,
+        AVTDeck_Bag = BAG,
+        AVTMARK = HEADDRESS,    // accessories (scored) start here
+        EAT_GOWN = HAIRFRONT,   // first part that is worn
+        EAT_MAX = AVTMAX,
+    }
+
+    public enum EAvtTypeIdRange
+    {
+        EAT_ID_BASE = 1000,
+    }
+
+    /// <summary>
+    /// Values of nDBuyMoneyType: 1 gold, 2 gem.
+    /// </summary>
+    public enum EMoneyType
+    {
+        Money = 1,
+        Bonds = 2,
     }
 
 

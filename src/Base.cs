@@ -236,13 +236,13 @@ public class Base : MonoBehaviour {
     }
 
     static void AttireSaleAchieve(uint param, int val) {
-        Engine.AttireTle pInfo = Singleton<AttireTleHelper>.InStance().FindAttireTle((int)param);
+        AttireTle pInfo = Singleton<AttireTleHelper>.InStance().FindAttireTle((int)param);
         if (pInfo != null)
         {
             // Builds the tip text as the attire name plus a reward suffix. For example, a money
             // reward of 50 appends "+50金币". Any reward type not listed appends "无".
             string strLabel = string.Format("{0} 销售目标达成,", pInfo.strName);
-            switch ( (Engine.EAttireAchieveRw)pInfo.nAchieveRwType )
+            switch ( (EAttireAchieveRw)pInfo.nAchieveRwType )
             {
                 case EAttireAchieveRw.EAAR_TYPE_MONEY:
                     strLabel += string.Format("+{0}金币", pInfo.nAchieveRwNum);
@@ -282,7 +282,7 @@ public class Base : MonoBehaviour {
     /// </summary>
     static void Achieve_Active(uint param, int val) {
         GameObject pUI = GameObject.FindWithTag("UI");
-        Engine.Achieve pAchieve = Singleton<AchieveHelper>.InStance().FindAchieve((int)param);
+        Achieve pAchieve = Singleton<AchieveHelper>.InStance().FindAchieve((int)param);
         if (pAchieve == null)
             return;
 

@@ -35,13 +35,13 @@ public class Beauty_Element : MonoBehaviour {
         switch (m_Data.nType)
         {
             case 0:
-                Singleton<Engine.PlayerHelper>.InStance().mEyes = m_Data.nID;
+                Singleton<PlayerHelper>.InStance().mEyes = m_Data.nID;
                 break;
             case 1:
-                Singleton<Engine.PlayerHelper>.InStance().mMouth = m_Data.nID;
+                Singleton<PlayerHelper>.InStance().mMouth = m_Data.nID;
                 break;
             case 2:
-                Singleton<Engine.PlayerHelper>.InStance().mAdorn = m_Data.nID;
+                Singleton<PlayerHelper>.InStance().mAdorn = m_Data.nID;
                 break;
             default:
                 break;

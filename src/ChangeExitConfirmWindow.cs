@@ -1,14 +1,5 @@
 using UnityEngine;
 
-public enum EUI_Type {
-    FreeChange,
-    MissionChange,
-    Beauty,
-    Display,
-    Theme,
-    PK
-};
-
 /// <summary>
 /// Confirmation shown when leaving the outfit changer; it returns to the screen recorded by Reset.
 /// </summary>

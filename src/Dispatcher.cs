@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Foundation;
+using static Foundation;
 //补丁分发器
 public class Dispatcher : MonoBehaviour {
 	//监听器

@@ -107,7 +107,7 @@ public class EnlivenMonitor : Singleton<EnlivenMonitor>
 
 		// Announces the capped status so views can refresh; not raised when the slot was already
 		// complete.
-		Singleton<GameEventDispatcher>.InStance().OnActiveEvent(CurCoreModular.EGameActionDefine.EACTION_ENLIVEN_STATUSCHANGED, 
+		Singleton<GameEventDispatcher>.InStance().OnActiveEvent(EGameActionDefine.EACTION_ENLIVEN_STATUSCHANGED, 
 		                                                        param,
 		                                                        Singleton<EnlivenHelper>.InStance().mEnliveStatus[param]);
 	}

@@ -876,6 +876,11 @@ public class GameData : MonoBehaviour
 		StatAgent.onEvent(result.ToString(), ((Notice)result).ToString(), 1);	//设置当前异常类型
 	}
 
+	public static void ShowNotice(OpResult result)
+	{
+		ShowNotice((int)result);
+	}
+
 	/// <summary>
 	/// 关卡编号转关卡池编号
 	/// </summary>

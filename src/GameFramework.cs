@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using LitJson;
-using Foundation;
+using static Foundation;
 public delegate void CueDelegate();
 /// <summary>
 /// SDK处理
@@ -350,7 +350,12 @@ public enum EUI_Type
     PayTip_Power,
     FailTip_Free,
     FailTip_Gold,
-    FailTip_Gem
+    FailTip_Gem,
+    EUI_BUTT,
+    // WhiteCoverWindow.Reset ids (0 camera flash, 3 fade out, 4 fade in and out)
+    WhiteCover_Flash = 0,
+    WhiteCover_OutFlash = 3,
+    WhiteCover_None = 4
 }
 /// <summary>
 /// Item的类型
@@ -474,7 +479,10 @@ public enum EMissionEvaLV
     EMISSIONEVA_LV_B,
     EMISSIONEVA_LV_A,
     EMISSIONEVA_LV_S,
-    EMISSIONEVA_LV_AUTOMAX
+    EMISSIONEVA_LV_AUTOMAX,
+    // Used by GameData.Dispose_MissionData: a pass, C or better.
+    lv_normal = EMISSIONEVA_LV_C,
+    lv_good = EMISSIONEVA_LV_C
 }
 #endregion
 /// <summary>

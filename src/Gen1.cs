@@ -1187,3 +1187,21 @@ public class SCRetMagicRoomInitialize : GameAssumpsit
     public int ha;
     public SCRetMagicRoomInitialize() { op = (int)CommandDefine.RET_MAGIC_ROOM_INITIALIZE; }
 }
+
+//4302
+public class CSAskBStreetShopping : GameAssumpsit
+{
+    public string uid = string.Empty;
+    public int street;
+    public int lucky;
+    public CSAskBStreetShopping() { op = (int)CommandDefine.ASK_BSTREET_SHOPPING; }
+}
+
+//8888
+public class CSAskPayRMB : GameAssumpsit
+{
+    public int rmb;
+    public int goodsid;
+    public int num;
+    public CSAskPayRMB() { op = (int)CommandDefine.ASK_PAY_RMB; }
+}

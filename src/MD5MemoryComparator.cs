@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Foundation;
+using static Foundation;
 //MD5比较器
 public class MD5MemoryComparator : IGComponent{
 	private EErrorCode	error;

@@ -17,18 +17,23 @@ public class MaterialTle
 
 public class ItemDesc
 {
+    public enum EType
+    {
+        CLOTHING_NORMAL = (int)EGameItemType.EITEM_TYPE_ATTIRE,
+    }
+
     public int type = 0;
     public int param = 0;
 
-    public void FillParam(int p1, int p2)
+    public void FillParam(int nNumID, int nCount)
     {
-        if (p1 >= (1 << 21) || p2 >= (1 << 11))
+        if (nNumID >= (1 << 21) || nCount >= (1 << 11))
             throw new Exception("参数填充超出预设上限值");
 
         param = 0;
-        param |= p1;
+        param |= nNumID;
         param <<= 11;
-        param |= p2;
+        param |= nCount;
     }
 
     public int GetHLex()

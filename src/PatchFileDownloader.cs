@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Foundation;
+using static Foundation;
 //补丁组件下载器
 public class PatchFileDownloader : IGComponent,INetModule {
 	private WWW   www;

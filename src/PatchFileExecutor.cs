@@ -3,7 +3,7 @@ using System;
 using System.IO;
 using System.Collections;
 
-using Foundation;
+using static Foundation;
 
 public class PatchFileExecutor: IGComponent
 {

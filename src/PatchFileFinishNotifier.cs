@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Foundation;
+using static Foundation;
 
 public class PatchFileFinishNotifier: IGComponent
 {

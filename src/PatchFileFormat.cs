@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 
-using Foundation;
+using static Foundation;
 
 [Serializable]
 public class PatchFileFormat

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Collections;
 
-using Foundation;
+using static Foundation;
 
 
 public class PatchFileParser: IGComponent

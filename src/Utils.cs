@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.IO;
-using Foundation;
+using static Foundation;
 using System.Security.Cryptography;
 
 public class Utils

@@ -1,0 +1,6 @@
+public class Beauty_Info
+{
+    public int nID;
+    public int nType;
+    public string strName;
+}

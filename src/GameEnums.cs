@@ -1,0 +1,295 @@
+/// <summary>
+/// Game events of GameEventDispatcher; each value indexes one of its 31 slots.
+/// </summary>
+public enum EGameActionDefine
+{
+    EACTION_EVENT_MAPMISSION_FINISH = 0,
+    EACTION_EVENT_CLOTHEMAKE_COMPLETE,
+    EACTION_EVENT_BEAUTYCONTEST_JOINCOMPLETE,
+    EACTION_EVENT_BEAUTYCONTEST_RATERCOMPLETE,
+    EACTION_EVENT_FLASHING_JOINCOMPLETE,
+    EACTION_EVENT_BEAUTYCOMPETITION_COMPLETE,
+    EACTION_SUITHONOR_STATUSCHANGED,
+    EACTION_DAILYEXCHANGE_COMPLETE,
+    EACTION_EVENT_BSTREET_EXPLORE,
+    EACTION_EVENT_MATERIALDEPOT_NEWMATERIAL,
+    EACTION_EVENT_DAILYSALEMISSION_COMPLETE,
+    EACTION_EVENT_ORDERMISSION_COMPLETE,
+    EACTION_EVENT_CHALLEAGE_COMPLETE,
+    EACTION_EVENT_SHARE_COMPLETE,
+    EACTION_EVENT_MAGICROOM_MICOMPLETE,
+    EACTION_EVENT_MAGICROOM_MECOMPLETE,
+    EACTION_EVENT_MAGICROOM_HACOMPLETE,
+    EACTION_EVENT_HEARTARENA_JOIN,
+    EACTION_EVENT_HEARTARENA_COMPLETE,
+    EACTION_EVENT_HEARTARENA_GETPRIZE,
+    EACTION_EVENT_NPCSHOP_SALEDMONEY,
+    EACTION_EVENT_NPCSHOP_ITEMSALED,
+    EACTION_EVENT_CLOTHDEPOT_NEWCLOTH,
+    EACTION_ENLIVEN_STATUSCHANGED,
+}
+
+/// <summary>
+/// Achievement census counters (achieve.ExpType, SCRetAchieveInitialize.cens index). 11/12, 19..26
+/// and 28..35 are also used as numbers in Achieve.cs.
+/// </summary>
+public enum ELadiesCensusIndx
+{
+    ECENSUSINDX_MAPMISSION_FINISHNUM = 0,
+    ECENSUSINDX_CLOTHMAKE_MAKETIMES,
+    ECENSUSINDX_BEAUTYCONTEST_JOIN,
+    ECENSUSINDX_BEAUTYCONTEST_RATER,
+    ECENSUSINDX_FLASHING_TIMES,
+    ECENSUSINDX_BEAUTYCOMPETITION_JOIN,
+    ECENSUSINDX_SUITHORNOR_OWNNUM,
+    ECENSUSINDX_DAILYEXCHANGE_TIMES,
+    ECENSUSINDX_BSTREET_EXPLORTIME,
+    ECENSUSINDX_MATERIAL_OWNGOLDMATERIAL,
+    ECENSUSINDX_MISSIONDAILYSALE_FINISHNUM,
+    ECENSUSINDX_CHALLEAGE_WIN = 11,
+    ECENSUSINDX_CHALLEAGE_LOSE = 12,
+    ECENSUSINDX_MISSIONORDER_FINISHNUM,
+    ECENSUSINDX_SHARE_TIMES,
+    ECENSUSINDX_MAGICROOM_MIHITS,
+    ECENSUSINDX_MAGICROOM_MEHITS,
+    ECENSUSINDX_MAGICROOM_HAHITS,
+    ECENSUSINDX_FRIENDS_NUM,
+    ECENSUSINDX_HEARTARENA_THREEHITS = 19,
+    ECENSUSINDX_HEARTARENA_FOURHITS,
+    ECENSUSINDX_HEARTARENA_FIVEHITS,
+    ECENSUSINDX_HEARTARENA_SIXHITS,
+    ECENSUSINDX_HEARTARENA_SEVENHITS,
+    ECENSUSINDX_HEARTARENA_EIGHTHITS,
+    ECENSUSINDX_HEARTARENA_NINEHITS,
+    ECENSUSINDX_HEARTARENA_TENHITS = 26,
+    ECENSUSINDX_SHOPSALE_TOTALGOLD,
+    ECENSUSINDX_SHOPSALE_HAIRSALE = 28,
+    ECENSUSINDX_SHOPSALE_DRESSSALE,
+    ECENSUSINDX_SHOPSALE_OVERCOATSALE,
+    ECENSUSINDX_SHOPSALE_CLOTHSALE,
+    ECENSUSINDX_SHOPSALE_PANTSSALE,
+    ECENSUSINDX_SHOPSALE_SOCKSSALE,
+    ECENSUSINDX_SHOPSALE_SHOOESSALE,
+    ECENSUSINDX_SHOPSALE_ACCESSSALE = 35,
+    ECENSUSINDX_CLOTHDEPOT_OWNHAIR,
+    ECENSUSINDX_CLOTHDEPOT_OWNDRESS,
+    ECENSUSINDX_CLOTHDEPOT_OWNOVERCOAT,
+    ECENSUSINDX_CLOTHDEPOT_OWNCLOTH,
+    ECENSUSINDX_CLOTHDEPOT_OWNPANTS,
+    ECENSUSINDX_CLOTHDEPOT_OWNSOCKS,
+    ECENSUSINDX_CLOTHDEPOT_OWNSHOOES,
+    ECENSUSINDX_CLOTHDEPOT_OWNACCESS,
+    ECENSUSINDX_MAX,
+}
+
+/// <summary>
+/// Activity-point counters (enliven_options.indx).
+/// </summary>
+public enum EEnlivenCensusIndx
+{
+    EENLIVENCENSUS_MAPMISSION_FINISH = 0,
+    EENLIVENCENSUS_CLOTHMAKE,
+    EENLIVENCENSUS_CHALLEAGELADIES,
+    EENLIVENCENSUS_BUSINESSSTREETEXPLOR,
+    EENLIVENCENSUS_CLOTHSALENUM,
+    EENLIVENCENSUS_DSALEMISSION_FINISH,
+    EENLIVENCENSUS_ORDERMISSION_FINISH,
+    EENLIVENCENSUS_SHARE,
+    EENLIVENCENSUS_MAGICROOM_HAEXE,
+    EENLIVENCENSUS_HEARTARENA_FINISH,
+    EENLIVENCENSUS_DAILYEXCHANGE_FINISH,
+    EENLIVENCENSUS_MAPMISSION_SEVA,
+}
+
+/// <summary>
+/// Wins in a row in the heart arena (HeartArenaHelper.mWins).
+/// </summary>
+public enum EHeartArenaHits
+{
+    EHEARTARENA_HITS_3 = 3,
+    EHEARTARENA_HITS_4,
+    EHEARTARENA_HITS_5,
+    EHEARTARENA_HITS_6,
+    EHEARTARENA_HITS_7,
+    EHEARTARENA_HITS_8,
+    EHEARTARENA_HITS_9,
+    EHEARTARENA_HITS_10,
+}
+
+/// <summary>
+/// Sales milestone reward (AttireTle.nAchieveRwType): 1 gem, 2 money, 3 power max.
+/// </summary>
+public enum EAttireAchieveRw
+{
+    EAAR_TYPE_GEM = 1,
+    EAAR_TYPE_MONEY = 2,
+    EAAR_TYPE_POWERMAX = 3,
+}
+
+/// <summary>
+/// AttireTle.nDBuyMoneyType: 1 gold, 2 gem.
+/// </summary>
+public enum EAttireAchieveMoney
+{
+    EAAM_TYPE_GOLD = 1,
+    EAAM_TYPE_GEM = 2,
+}
+
+public enum EAttireNewFlag
+{
+    EANF_OLD_CHAIR = 0,
+    EANF_NEW_CHAIR = 1,
+}
+
+public enum EAttireActiveFlag
+{
+    EAAF_INACTIVE = 0,
+    EAAF_ACTIVED = 1,
+}
+
+/// <summary>
+/// CSAskMissionBuyTip.mod: 0 gold, 1 gem.
+/// </summary>
+public enum EBuyMissionMod
+{
+    EBUYMISSIONMOD_GOLD = 0,
+    EBUYMISSIONMOD_GEM = 1,
+}
+
+/// <summary>
+/// LadiesTidings.type
+/// </summary>
+public enum ETidingsType
+{
+    ETIDINGS_TYPE_CHALLEAGE = 1,
+    ETIDINGS_TYPE_SHOPSALE,
+    ETIDINGS_TYPE_BEAUTY,
+    ETIDINGS_TYPE_COMPETITION,
+    ETIDINGS_TYPE_FLASHING,
+    ETIDINGS_TYPE_SYSTEM,
+}
+
+/// <summary>
+/// LaidesPrize.origin
+/// </summary>
+public enum EPrizeOrigin
+{
+    EPRIZE_ORIGIN_CHALLENGE = 1,
+    EPRIZE_ORIGIN_COMPETITION,
+    EPRIZE_ORIGIN_CONTEST,
+    EPRIZE_ORIGIN_FLASHING,
+    EPRIZE_ORIGIN_SHOPSALE,
+    EPRIZE_ORIGIN_SYSTEM,
+}
+
+/// <summary>
+/// Suit tabs (SuitHornor.label).
+/// </summary>
+public enum ESuitType
+{
+    ESUIT_TYPE_THEME = 1,
+    ESUIT_TYPE_PRE,
+    ESUIT_TYPE_SEASON,
+    ESUIT_TYPE_DREAM,
+    ESUIT_TYPE_ATHM,
+    ESUIT_TYPE_FLOWER,
+}
+
+/// <summary>
+/// Challenge stars are shown as the star material.
+/// </summary>
+public enum EGemApproach
+{
+    EGEM_APPROACH_CHALLENGE = Common.nMaterialStarID,
+}
+
+/// <summary>
+/// Background (Change_BG) of the PK scene.
+/// </summary>
+public enum EGM_PERSON
+{
+    EMG_PERSON_FREE = 4,
+}
+
+public enum EMissionLottoLev
+{
+    EMISSION_LOTTOLEV_ONE = 0,
+    EMISSION_LOTTOLEV_TWO,
+    EMISSION_LOTTOLEV_THR,
+    EMISSION_LOTTOLEV_AUTOMAX,
+}
+
+public enum material
+{
+    M_STAR = Common.nMaterialStarID,
+}
+
+// Item types under other names; the values are those of EGameItemType.
+public enum ETStuff
+{
+    eGold = (int)EGameItemType.EITEM_TYPE_MONEY,
+    eGem = (int)EGameItemType.EITEM_TYPE_GEM,
+    eAttire = (int)EGameItemType.EITEM_TYPE_ATTIRE,
+}
+
+public enum EItemType
+{
+    EITEM_ATTIRE = (int)EGameItemType.EITEM_TYPE_ATTIRE,
+}
+
+public enum ItemType
+{
+    ITEM_GOLD = (int)EGameItemType.EITEM_TYPE_MONEY,
+}
+
+public class PrizeTle
+{
+    public enum PrizeType
+    {
+        GEM = (int)EGameItemType.EITEM_TYPE_GEM,
+    }
+}
+
+/// <summary>
+/// Column indexes of the "street" table.
+/// </summary>
+public enum EBServerTle
+{
+    EBST_ID = 0,
+    EBST_NPOWER,
+    EBST_DESC_REF,
+    EBST_NGOODS0,
+    EBST_NGOODS1,
+    EBST_NGOODS2,
+    EBST_NGOODS3,
+    EBST_NGOODS4,
+    EBST_NGOODS5,
+    EBST_NGOODS6,
+    EBST_NGOODS7,
+    EBST_NGOODS8,
+}
+
+/// <summary>
+/// Column indexes of the "competition" table; from CE_CLOTH on, two columns per part.
+/// </summary>
+public enum CompetEnum
+{
+    CE_ID = 0,
+    CE_THEMENAME,
+    CE_TALK_ID,
+    CE_SESSION_ONE,
+    CE_SESSION_TWO,
+    CE_SESSION_THREE,
+    CE_BACKIMG,
+    CE_BACKIMG_BUNDLE,
+    CE_CLOTH,
+}
+
+/// <summary>
+/// Column indexes of the "catquote" table (column 0 is the id).
+/// </summary>
+public enum EGameCatStroyTle
+{
+    EGCS_CAT_QUOTE_CATLV = 1,
+    EGCS_CAT_QUOTE_DESC = 2,
+}

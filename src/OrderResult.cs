@@ -1,0 +1,5 @@
+public class OrderResult
+{
+    public int nID;
+    public int nResult;
+}

@@ -1,0 +1,5 @@
+public class PageNumInfo
+{
+    public int nCurPage;
+    public int nMaxPage;
+}

@@ -1,0 +1,7 @@
+// Stand-in for the KTPlay community SDK: the community board is not rebuilt, Show does nothing.
+public class KTPlay
+{
+    public static void Show()
+    {
+    }
+}
