@@ -219,10 +219,12 @@ public enum EMissionLottoLev
     EMISSION_LOTTOLEV_AUTOMAX,
 }
 
+#pragma warning disable CS8981 // the lower-case name is the one MallWindow uses
 public enum material
 {
     M_STAR = Common.nMaterialStarID,
 }
+#pragma warning restore CS8981
 
 // Item types under other names; the values are those of EGameItemType.
 public enum ETStuff

@@ -21,8 +21,7 @@ public static class Scenes
         UnityHost.RegisterScene(0, () => Create<MoviePlay>("MoviePlay", null, null));
         UnityHost.RegisterScene(1, () =>
         {
-            Create<ServerInfo>("ServerInfo", null, s => { s.m_strServer = server; s.m_ResServer = resServer; });
-            Create<Simple2D.WebClient>("WebClient", null, null);
+            BuildConnection(server, resServer);
             CreateCamera();
             Create<DownLoadWindow>("DownLoadWindow", null, Wire);
         });
@@ -35,6 +34,13 @@ public static class Scenes
             Wire(l);
         }));
         UnityHost.RegisterScene(3, BuildGameScene);
+    }
+
+    /// <summary>The objects of the update scene (1) that stay for the game: the server settings and the web client.</summary>
+    public static void BuildConnection(string server, string resServer)
+    {
+        Create<ServerInfo>("ServerInfo", null, s => { s.m_strServer = server; s.m_ResServer = resServer; });
+        Create<Simple2D.WebClient>("WebClient", null, null);
     }
 
     /// <summary>The game scene (3): GameData, Base with its windows, the loading cover, the camera.</summary>

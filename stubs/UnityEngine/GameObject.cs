@@ -23,6 +23,16 @@ namespace UnityEngine
             if (withTransform) AddComponent(typeof(Transform));
         }
 
+        // Missing art: a blank texture widget with a silent audio source, the parts the game reads
+        // of its loaded prefabs.
+        internal static GameObject NewArt(string name)
+        {
+            var go = NewAsset(name);
+            go.AddComponent<UITexture>();
+            go.AddComponent<AudioSource>();
+            return go;
+        }
+
         // An asset (a prefab): kept out of the scene; copies of it are scene objects.
         internal static GameObject NewAsset(string name)
         {
@@ -124,7 +134,7 @@ namespace UnityEngine
         static void Deliver(IEnumerable<GameObject> targets, string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
-            foreach (GameObject g in targets)
+            foreach (GameObject g in targets.Where(t => t.ActiveInHierarchy)) // not sent to inactive objects
                 foreach (Component c in g.comps.ToArray())
                     if (c is MonoBehaviour && UnityHost.Call((MonoBehaviour)c, methodName, true, value)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)

@@ -109,7 +109,7 @@ namespace UnityEngine
     // The game's art is not rebuilt: a loaded resource is a blank placeholder asset named after it.
     public static class Resources
     {
-        public static Object Load(string path) { return GameObject.NewAsset(path.Substring(path.LastIndexOf('/') + 1)); }
+        public static Object Load(string path) { return GameObject.NewArt(path.Substring(path.LastIndexOf('/') + 1)); }
         public static void UnloadUnusedAssets() { }
     }
 

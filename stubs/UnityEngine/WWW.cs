@@ -89,7 +89,7 @@ namespace UnityEngine
         internal AssetBundle(string name)
         {
             this.name = name;
-            asset = GameObject.NewAsset(name);
+            asset = GameObject.NewArt(name);
         }
 
         public Object mainAsset { get { return asset; } }

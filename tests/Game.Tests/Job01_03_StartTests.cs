@@ -1,0 +1,19 @@
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void Job03_LoadPlayerData_InitChainEndsInLogInSuccess()
+    {
+        TestGame.Boot();
+        Assert.True(CommonData.bLogIn);
+        Assert.Equal(5000, Singleton<PlayerHelper>.InStance().GetMoney());
+        Assert.True(TestGame.UI.m_WorldMapWindow.activeSelf);
+        Assert.False(TestGame.UI.m_StartWindow.activeSelf);
+        foreach (int cmd in new[] { 6002, 6004, 6703, 6203, 6701, 7001, 6202, 6401, 6902, 6904, 6503, 7201, 6901 })
+        {
+            Assert.Contains("[server] cmd " + cmd + " -> err 2", TestGame.Log.ToString());
+        }
+    }
+}

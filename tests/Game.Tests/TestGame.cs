@@ -1,0 +1,161 @@
+using System;
+using System.IO;
+using System.Reflection;
+using GameServerStub;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The test world: the engine stand-in reset, the table database made from data/etc.sql in a new
+/// data folder, the game-server stand-in on 127.0.0.1 answering from the test's own reply folder
+/// (seeded with the start path's replies), and the game scene built by the start's own Scenes.
+/// </summary>
+public static class TestGame
+{
+    public static readonly string Root = FindRoot();
+    public static GameServer Server;
+    public static StringWriter Log;
+    static string replies;
+
+    /// <summary>A fresh world; with login, the guest is logged in through StartWindow and the init chain.</summary>
+    public static void Boot(bool login = true)
+    {
+        UnityHost.Reset();
+        UnityHost.RealTime = false;
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        UnityHost.PersistentDataPath = Path.Combine(dir, "data");
+        replies = Path.Combine(dir, "replies");
+        Directory.CreateDirectory(UnityHost.PersistentDataPath);
+        Directory.CreateDirectory(replies);
+        foreach (string file in Directory.GetFiles(Path.Combine(Root, "stubs", "replies")))
+        {
+            File.Copy(file, Path.Combine(replies, Path.GetFileName(file)));
+        }
+        Scenes.CreateTableDatabase(Path.Combine(Root, "data", "etc.sql"));
+        if (Server == null)
+        {
+            Server = new GameServer(0, replies, Path.Combine(dir, "files"));
+            Server.Start();
+        }
+        Server.ReplyDir = replies;
+        Log = new StringWriter();
+        Console.SetOut(Log);
+        CommonData.bLogIn = false;
+        CommonData.bIsUpdate = true;
+        Scenes.BuildConnection(Server.Url, "127.0.0.1:" + Server.Port);
+        Scenes.BuildGameScene();
+        if (login)
+        {
+            StartWindow start = null;
+            Run(() => (start = Scenes.ShownStartWindow()) != null);
+            start.YouKeBtn.SendMessage("OnClick");
+            Run(() => CommonData.bLogIn);
+            Frames(40);
+            NoErrors();
+        }
+    }
+
+    /// <summary>Writes the server stand-in's reply to a command.</summary>
+    public static void Reply(int cmd, string result, int err = 2)
+    {
+        File.WriteAllText(Path.Combine(replies, cmd + ".json"), "{\"err\":" + err + ",\"result\":" + result + "}");
+    }
+
+    /// <summary>Runs frames until done holds (replies come back through real HTTP).</summary>
+    public static void Run(Func<bool> done, int maxFrames = 4000)
+    {
+        Assert.True(UnityHost.RunUntil(done, maxFrames), "timed out; log:\n" + Log);
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            UnityHost.Frame();
+        }
+    }
+
+    /// <summary>Runs frames until the server stand-in has answered cmd and the game has handled it.</summary>
+    public static void Answered(int cmd)
+    {
+        Run(() => Log.ToString().Contains("[server] cmd " + cmd + " "));
+        Frames(5);
+    }
+
+    public static void NoErrors()
+    {
+        Assert.DoesNotContain("ERROR", Log.ToString());
+    }
+
+    public static Base UI { get { return Base.GetInit(); } }
+
+    /// <summary>
+    /// A window of the game on the given object (a new one if null), with every empty GameObject or
+    /// widget field given a placeholder carrying the widgets the code reads, as the scene would.
+    /// </summary>
+    public static T Window<T>(GameObject go = null) where T : MonoBehaviour
+    {
+        go = go ?? new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T window = go.GetComponent<T>() ?? go.AddComponent<T>();
+        Wire(window);
+        go.SetActive(true);
+        return window;
+    }
+
+    public static void Wire(MonoBehaviour owner)
+    {
+        foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+        {
+            object value = field.GetValue(owner);
+            if (value != null && !(value is UnityEngine.Object o && !o))
+            {
+                continue;
+            }
+            if (field.FieldType == typeof(GameObject))
+            {
+                field.SetValue(owner, Widget(field.Name, owner.gameObject));
+            }
+            else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
+            {
+                GameObject go = Widget(field.Name, owner.gameObject);
+                field.SetValue(owner, typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(field.FieldType).Invoke(go, null) ?? go.AddComponent(field.FieldType));
+            }
+        }
+    }
+
+    /// <summary>A placeholder scene object with the widgets that the code reads of its fields.</summary>
+    public static GameObject Widget(string name, GameObject parent)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        go.AddComponent<UILabel>();
+        go.AddComponent<UISprite>();
+        go.AddComponent<UITexture>();
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<Animator>();
+        return go;
+    }
+
+    /// <summary>A prefab (outside the scene) holding one element script, its fields wired.</summary>
+    public static GameObject Prefab<T>() where T : MonoBehaviour
+    {
+        GameObject prefab = UnityHost.NewPrefab(typeof(T).Name);
+        Wire(prefab.AddComponent<T>());
+        return prefab;
+    }
+
+    /// <summary>Sends a message as a tap or the game's own sender would, then runs a frame.</summary>
+    public static void Send(Component target, string message, object value = null)
+    {
+        target.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+        Frames(1);
+    }
+
+    static string FindRoot([System.Runtime.CompilerServices.CallerFilePath] string here = "")
+    {
+        return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(here), "..", ".."));
+    }
+}
