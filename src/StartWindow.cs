@@ -75,6 +75,7 @@ public class StartWindow : MonoBehaviour {
 
         CSAskLogin info = new CSAskLogin();
         info.uid = Singleton<PlayerHelper>.InStance().mUID;
+        info.loginType = _loginType;
         info.version = ServerInfo.GetInit().m_strVersion;
         // Sends the locally stored resource value saved under the server's key.
         info.resource = PlayerPrefs.GetInt(ServerInfo.GetInit().m_KeyVal); 

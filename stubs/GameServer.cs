@@ -21,6 +21,7 @@ namespace GameServerStub
         public int Port { get; private set; }
         public string Url { get { return "http://127.0.0.1:" + Port + "/"; } }
         public string ReplyDir { get; set; }
+        public string FileDir { get { return mFileDir; } }
 
         public GameServer(int port, string replyDir, string fileDir)
         {

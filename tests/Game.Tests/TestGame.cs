@@ -80,7 +80,12 @@ public static class TestGame
     /// <summary>Runs frames until the server stand-in has answered cmd and the game has handled it.</summary>
     public static void Answered(int cmd)
     {
-        Run(() => Log.ToString().Contains("[server] cmd " + cmd + " "));
+        Run(() =>
+        {
+            string log = Log.ToString();
+            int served = log.LastIndexOf("[server] cmd " + cmd + " ");
+            return served >= 0 && log.IndexOf("[response::]", served) >= 0;
+        });
         Frames(5);
     }
 
