@@ -349,12 +349,10 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
                         break;
                     }
                 }
-
-                // Unlike the other requests, the callback runs only on an OK result.
+            }
                 if (cb != null) {
                     cb(resp);
                 }
-            }
         });
     }
     /// <summary>
