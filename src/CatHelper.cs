@@ -11,9 +11,9 @@ public class CatHelper : Singleton<CatHelper>
 
     public string CatQuote(EMissionEvaLV lv)
     {
-        // Selects a random entry from the quotes at this level; an empty level gives a range of -1
-        // and the indexing fails.
-        int rang = mCatQuotes[(int)lv].Count - 1;
+        // Selects a random entry from the quotes at this level (the range excludes its end); an
+        // empty level makes the indexing fail.
+        int rang = mCatQuotes[(int)lv].Count;
         int select = Randomy.RandomInt(0, rang);
 
         string text = Singleton<LanguageHelper>.InStance().FindLanguage(mCatQuotes[(int)lv][select]);

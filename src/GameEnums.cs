@@ -148,12 +148,12 @@ public enum EAttireActiveFlag
 }
 
 /// <summary>
-/// CSAskMissionBuyTip.mod: 0 gold, 1 gem.
+/// CSAskMissionBuyTip.mod as FailTipCostWindow sends it: 1 gold, 2 gem.
 /// </summary>
 public enum EBuyMissionMod
 {
-    EBUYMISSIONMOD_GOLD = 0,
-    EBUYMISSIONMOD_GEM = 1,
+    EBUYMISSIONMOD_GOLD = 1,
+    EBUYMISSIONMOD_GEM = 2,
 }
 
 /// <summary>

@@ -480,8 +480,8 @@ public enum EMissionEvaLV
     EMISSIONEVA_LV_A,
     EMISSIONEVA_LV_S,
     EMISSIONEVA_LV_AUTOMAX,
-    // Used by GameData.Dispose_MissionData: a pass, C or better.
-    lv_normal = EMISSIONEVA_LV_C,
+    // Used by GameData.Dispose_MissionData: A or better counts towards a map's A passes (nPassA), C or better passes.
+    lv_normal = EMISSIONEVA_LV_A,
     lv_good = EMISSIONEVA_LV_C
 }
 #endregion
