@@ -10,7 +10,7 @@ INSERT INTO language (ID, CH) VALUES
 (101,'Hair 1'),(102,'Hair 2'),(103,'Top 1'),(104,'Top 2'),(105,'Skirt 1'),(106,'Shoes 1'),(107,'Dress 1'),(108,'Hairpin 1'),
 (200,'A material'),(201,'Silk'),(202,'Lace'),(276,'Star'),(278,'Treasure chip'),
 (301,'Order 1'),(302,'A buyer wants a dress'),(303,'Order failed'),(304,'Order done'),
-(401,'Street 1'),
+(401,'Street 1'),(402,'Street 2'),
 (501,'Nice outfit, meow.'),
 (601,'Challenger'),(602,'Win 5 challenges'),(603,'Hair seller'),(604,'Sell 3 hair pieces'),
 (701,'Try a dress'),(702,'Wear the white dress'),(703,'Wear the white dress and shoes'),
@@ -64,7 +64,7 @@ CREATE TABLE talk (ID INTEGER, Speaker INTEGER, SpeakerFeeling INTEGER, Content 
 INSERT INTO talk VALUES (1,1,1,21,2,1),(2,2,1,22,1,1),(3,1,2,23,2,1);
 
 CREATE TABLE street (ID INTEGER, Power INTEGER, Description INTEGER, Goods0 INTEGER, Goods1 INTEGER, Goods2 INTEGER, Goods3 INTEGER, Goods4 INTEGER, Goods5 INTEGER, Goods6 INTEGER, Goods7 INTEGER, Goods8 INTEGER);
-INSERT INTO street VALUES (1,5,401,1,2,0,0,0,0,0,0,0);
+INSERT INTO street VALUES (1,5,401,1,2,0,0,0,0,0,0,0),(2,8,402,2,1,0,0,0,0,0,0,0);
 
 CREATE TABLE catquote (ID INTEGER, CatLv INTEGER, Description INTEGER);
 INSERT INTO catquote VALUES (1,0,501),(2,1,501),(3,2,501),(4,3,501),(5,4,501),(6,5,501);
