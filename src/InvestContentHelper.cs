@@ -53,10 +53,12 @@ public class InvestContentHelper : Singleton<InvestContentHelper>
 		Singleton<UnityHttpHelper>.InStance().Post(cs, 5000, 
 			(JsonData resp) => 
 			{
-				// No result check: a failure response without these keys would throw.
+				if ((int)resp["result"] == 2)
+				{
 				m_time = (int)resp["times"];
 				int nRanGems = (int)resp["gems"];
 				Singleton<PlayerHelper>.InStance().SetGem(Singleton<PlayerHelper>.InStance().GetGem() + nRanGems);
+				}
 				if (cb != null)
 				{
 					cb(resp);

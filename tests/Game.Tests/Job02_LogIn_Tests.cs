@@ -19,7 +19,7 @@ public class LogInTests
 
     static void Commit(UserNameWindow window, string name)
     {
-        TestGame.Log.GetStringBuilder().Clear();
+        TestGame.ClearLog();
         window.m_UserNameLabel.GetComponent<UILabel>().text = name;
         TestGame.Send(window, "CommitUserName");
     }

@@ -49,7 +49,7 @@ public class ComposeTests
 
         // A failed make still uses the materials and shows the failure.
         TestGame.NoErrors();
-        TestGame.Log.GetStringBuilder().Clear();
+        TestGame.ClearLog();
         TestGame.Reply(6201, "{\"flag\":false,\"gold\":4320}");
         TestGame.Send(compose, "OpenComposeEffect");
         TestGame.Answered(6201);

@@ -77,7 +77,7 @@ public class Job10_OtherShops_Tests
         TestGame.Send(other, "Close");
         Assert.True(ui.m_AinShop.activeSelf);
         TestGame.NoErrors();
-        TestGame.Log.GetStringBuilder().Clear(); // 7201 was answered at login already
+        TestGame.ClearLog(); // 7201 was answered at login already
         TestGame.Reply(7201, "{\"avt\":\"" + Avt + "\",\"score\":4,\"times\":2}");
         TestGame.Send(shop, "SetAin_PK_Attire");
         TestGame.Answered(7201);

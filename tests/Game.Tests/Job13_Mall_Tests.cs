@@ -63,7 +63,7 @@ public class MallTests
         TestGame.Send(exchangeTab, "OnClick");
         Assert.Equal("Top", Text(Row(mall, 0).m_Label_Title));
         Assert.Equal("兑换", Text(Row(mall, 0).m_Label_Buy));
-        TestGame.Log.GetStringBuilder().Clear(); // 8002 answers again
+        TestGame.ClearLog(); // 8002 answers again
         TestGame.Reply(8002, "{\"currency\":3,\"price\":2,\"item\":[{\"type\":8,\"param\":4100097}]}");
         TestGame.Send(Row(mall, 0), "SelectOne");
         TestGame.Answered(8002);

@@ -53,7 +53,7 @@ public class BeautyTests
         TestGame.NoErrors();
 
         // A refused save shows the notice.
-        TestGame.Log.GetStringBuilder().Clear();
+        TestGame.ClearLog();
         TestGame.Reply(6101, "{}", 1);
         TestGame.Send(close, "OnClick");
         TestGame.Answered(6101);

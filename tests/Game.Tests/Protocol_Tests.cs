@@ -38,7 +38,7 @@ public class ProtocolTests
     public void Protocol_Reply_ErrCopiedIntoResultAndSigKeptUntilReplaced()
     {
         TestGame.Boot();
-        TestGame.Log.GetStringBuilder().Clear();
+        TestGame.ClearLog();
         string sig = Guid.NewGuid().ToString("N");
         File.WriteAllText(Path.Combine(TestGame.Server.ReplyDir, "2702.json"), "{\"err\":2,\"sig\":\"" + sig + "\",\"result\":{}}");
         Assert.Equal(2, (int)Post(2702)["result"]);

@@ -18,6 +18,7 @@ public static class TestGame
     public static GameServer Server;
     public static StringWriter Log;
     static string replies;
+    static int seen;
 
     /// <summary>A fresh world; with login, the guest is logged in through StartWindow and the init chain.</summary>
     public static void Boot(bool login = true)
@@ -40,8 +41,9 @@ public static class TestGame
             Server.Start();
         }
         Server.ReplyDir = replies;
-        Log = new StringWriter();
+        Log = new LogWriter();
         Console.SetOut(Log);
+        seen = 0;
         CommonData.bLogIn = false;
         CommonData.bIsUpdate = true;
         Scenes.BuildConnection(Server.Url, "127.0.0.1:" + Server.Port);
@@ -54,6 +56,7 @@ public static class TestGame
             Run(() => CommonData.bLogIn);
             Frames(40);
             NoErrors();
+            seen = Log.ToString().Length;
         }
     }
 
@@ -77,16 +80,31 @@ public static class TestGame
         }
     }
 
-    /// <summary>Runs frames until the server stand-in has answered cmd and the game has handled it.</summary>
+    /// <summary>
+    /// Runs frames until the server stand-in has answered cmd (after what earlier calls waited for)
+    /// and the reply has reached the game.
+    /// </summary>
     public static void Answered(int cmd)
     {
+        int reply = -1;
         Run(() =>
         {
             string log = Log.ToString();
-            int served = log.LastIndexOf("[server] cmd " + cmd + " ");
-            return served >= 0 && log.IndexOf("[response::]", served) >= 0;
+            int served = log.IndexOf("[server] cmd " + cmd + " ", Math.Min(seen, log.Length));
+            reply = served < 0 ? -1 : log.IndexOf("[response::]", served);
+            return reply >= 0;
         });
+        seen = reply + 1;
         Frames(5);
+    }
+
+    public static void ClearLog()
+    {
+        lock (Console.Out)
+        {
+            Log.GetStringBuilder().Clear();
+        }
+        seen = 0;
     }
 
     public static void NoErrors()
@@ -157,6 +175,18 @@ public static class TestGame
     {
         target.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
         Frames(1);
+    }
+
+    /// <summary>The console's text; the server's thread writes it under the console's lock.</summary>
+    class LogWriter : StringWriter
+    {
+        public override string ToString()
+        {
+            lock (Console.Out)
+            {
+                return base.ToString();
+            }
+        }
     }
 
     static string FindRoot([System.Runtime.CompilerServices.CallerFilePath] string here = "")

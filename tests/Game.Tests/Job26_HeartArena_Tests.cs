@@ -1,0 +1,109 @@
+using UnityEngine;
+using Xunit;
+
+public class HeartArenaTests
+{
+    // A window on its (inactive) Base placeholder, wired, left for the game to open.
+    static T Attach<T>(GameObject go) where T : MonoBehaviour
+    {
+        T window = go.AddComponent<T>();
+        TestGame.Wire(window);
+        return window;
+    }
+
+    static string Text(GameObject label)
+    {
+        return label.GetComponent<UILabel>().text;
+    }
+
+    [Fact]
+    public void Job26_HeartArena_JoinSearchPlayCommitAndResult()
+    {
+        TestGame.Boot();
+        Base ui = TestGame.UI;
+        OneVsOne_Entry entry = TestGame.Window<OneVsOne_Entry>(ui.m_1v1_Entry);
+        OneVsOne_StarCost cost = Attach<OneVsOne_StarCost>(ui.m_1v1_StarCost);
+        OneVsOne_Prize prize = Attach<OneVsOne_Prize>(ui.m_1v1_Prize);
+        prize.m_ElementList.Add(TestGame.Window<OneVsOne_Prize_Element>().gameObject);
+        prize.m_ElementList.Add(TestGame.Window<OneVsOne_Prize_Element>().gameObject);
+        OneVsOne_MatchOK match = Attach<OneVsOne_MatchOK>(ui.m_1v1_Match_OK);
+        OneVsOne_Play play = Attach<OneVsOne_Play>(ui.m_1v1_Play);
+        play.m_Element_List.Add(TestGame.Widget("Step", play.gameObject));
+        Attach<OneVsOne_ReadyToGo>(ui.m_1v1_ReadyToGo);
+        OneVsOne_Result result = Attach<OneVsOne_Result>(ui.m_1v1_Result);
+
+        // Join for one star: the streak prizes are shown.
+        TestGame.Reply(6301, "{\"cost\":1,\"token\":77,\"honor\":0,\"gems\":[5,10],\"cloth\":[1002,2002]}");
+        TestGame.Send(entry, "Open_StarCostWindow");
+        TestGame.Send(cost, "Cost_Confirm");
+        TestGame.Answered(6301);
+        Assert.True(ui.m_1v1_Prize.activeSelf);
+        Assert.Equal("×10", Text(prize.m_ElementList[1].GetComponent<OneVsOne_Prize_Element>().m_Label_Gem));
+
+        // The search polls until a rival is found; after 3 s the play screen gets her theme.
+        TestGame.Reply(6303, "{\"match\":\"m1\",\"uid\":\"u2\",\"name\":\"Rival\",\"score\":2,\"honor\":0,\"theme\":\"Party\",\"cloths\":[3001,1001,2002,1002,2001]}");
+        TestGame.Send(prize, "GetPlayer");
+        TestGame.Answered(6303);
+        Assert.Equal("Rival  2连胜", Text(match.m_Label_Other));
+        TestGame.Run(() => ui.m_1v1_Play.activeSelf);
+        Assert.Equal("Party", Text(play.m_MissionName_Label));
+        TestGame.Send(play, "SelectOne", 1001);
+        Assert.True(play.m_Button_Score.activeSelf);
+
+        // Commit; the result is polled until the server has it: a won round pays its gold.
+        OneVsOne_Commit commit = play.m_Button_Score.AddComponent<OneVsOne_Commit>();
+        TestGame.Reply(6304, "{}");
+        TestGame.Reply(6305, "{}", 46);
+        TestGame.Send(commit, "OnClick");
+        TestGame.Answered(6305);
+        string avt = "1001,0,2001,3001,0,0,6001,0,0,0,0,0,0,0,0,1,1,0";
+        TestGame.Reply(6305, "{\"theme\":\"Party\",\"succ\":1,\"money\":200,\"uid\":\"u2\",\"name\":\"Rival\",\"avt\":\"" + avt + "\",\"score\":3000,\"savt\":\"" + avt + "\",\"sscore\":4000}");
+        TestGame.Run(() => ui.m_1v1_Result.activeSelf);
+        Assert.Equal(5200, Singleton<PlayerHelper>.InStance().GetMoney());
+        Assert.Equal("Rival", Text(result.m_Name_Label_Other));
+        TestGame.Run(() => !ui.m_1v1_Result.activeSelf);
+        Assert.True(ui.m_1v1_Prize.activeSelf);
+        Assert.Equal("num-1", prize.m_Win_Obj.GetComponent<UISprite>().spriteName);
+        TestGame.NoErrors();
+    }
+
+    [Fact]
+    public void Job26_HeartArena_RankingReviveAndPrize()
+    {
+        TestGame.Boot();
+        Base ui = TestGame.UI;
+        OneVsOne_Entry entry = TestGame.Window<OneVsOne_Entry>(ui.m_1v1_Entry);
+        OneVsOne_Taxis taxis = ui.m_1v1_Taxis.AddComponent<OneVsOne_Taxis>();
+        taxis.m_Element_Prefab = TestGame.Prefab<OneVsOne_Taxis_Element>();
+        TestGame.Wire(taxis);
+        TestGame.Reply(6306, "{\"ranking\":[{\"name\":\"Rival\",\"score\":9},{\"name\":\"Mina\",\"score\":4}]}");
+        TestGame.Send(entry, "Open_Taxis");
+        TestGame.Answered(6306);
+        OneVsOne_Taxis_Element[] rows = taxis.m_PosObj.GetComponentsInChildren<OneVsOne_Taxis_Element>();
+        Assert.Equal(2, rows.Length);
+        Assert.Equal(("Rival", "9"), (Text(rows[0].m_Name_Label), Text(rows[0].m_Score_Label)));
+
+        // Revive (free below a 3-win streak); the server's gem total replaces the local one.
+        OneVsOne_Relive relive = TestGame.Window<OneVsOne_Relive>(ui.m_1v1_Relive);
+        OneVsOne_ReliveCost reliveCost = Attach<OneVsOne_ReliveCost>(ui.m_1v1_ReliveCost);
+        Attach<OneVsOne_Prize>(ui.m_1v1_Prize);
+        TestGame.Send(relive, "Relive");
+        Assert.Contains("花费 0 宝石", Text(reliveCost.m_Label_Title));
+        TestGame.Reply(6308, "{\"gem\":95}");
+        TestGame.Send(reliveCost, "Cost_Confirm");
+        TestGame.Answered(6308);
+        Assert.Equal(95, Singleton<PlayerHelper>.InStance().GetGem());
+        Assert.True(ui.m_1v1_Prize.activeSelf);
+        Assert.False(ui.m_1v1_Relive.activeSelf);
+
+        // Take the streak prize: gems and the prize garment, back at the entry.
+        OneVsOne_PrizeTip tip = TestGame.Window<OneVsOne_PrizeTip>(ui.m_1v1_PrizeTip);
+        TestGame.Reply(6307, "{\"gems\":20,\"cloth\":1002}");
+        TestGame.Send(tip, "GetPrize");
+        TestGame.Answered(6307);
+        Assert.Equal(115, Singleton<PlayerHelper>.InStance().GetGem());
+        Assert.Equal(1, Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(1002).nNum);
+        Assert.True(ui.m_1v1_Entry.activeSelf);
+        TestGame.NoErrors();
+    }
+}
