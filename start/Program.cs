@@ -34,9 +34,16 @@ public static class Program
         DateTime end = DateTime.Now.AddSeconds(seconds);
         UnityHost.RealTime = true;
         UnityHost.LoadScene(0);
+        Console.WriteLine("[start] scene 0");
+        int scene = 0;
         for (int i = 0; i < frames && !UnityHost.QuitRequested && DateTime.Now < end; i++)
         {
             UnityHost.Frame();
+            if (scene != UnityHost.LoadedScene)
+            {
+                scene = UnityHost.LoadedScene;
+                Console.WriteLine("[start] scene " + scene);
+            }
             StartWindow start = Scenes.ShownStartWindow();
             if (!tapped && start != null)
             {
