@@ -5,8 +5,6 @@ using Xunit;
 
 public class WardrobeTests
 {
-    static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
-
     static DepotWindow OpenDepot()
     {
         GameObject go = TestGame.UI.m_DepotWindow;
@@ -36,14 +34,14 @@ public class WardrobeTests
         tab.m_ePart = AttireTle.EAvtPart.CLOTH;
         TestGame.Send(tab, "OnClick");
         Assert.Equal(2, Cells(depot).Length);
-        Assert.Equal("1/1", Text(depot.m_PageLabel));
+        Assert.Equal("1/1", TestGame.Text(depot.m_PageLabel));
 
         // Not-owned filter: only 2002 (gem price 8); buy it.
         TestGame.Send(depot, "ItemType_NoGet");
         Clothing_Element cell = Assert.Single(Cells(depot));
-        Assert.Contains("Top 2", Text(cell.m_Label_Name_Num));
+        Assert.Contains("Top 2", TestGame.Text(cell.m_Label_Name_Num));
         TestGame.Send(cell, "SelectOne");
-        Assert.Equal("Top 2", Text(depot.m_Name_Label));
+        Assert.Equal("Top 2", TestGame.Text(depot.m_Name_Label));
         TestGame.Reply(6205, "{\"cloth\":2002,\"cost\":{\"type\":2,\"param\":" + (8 << 11) + "}}");
         TestGame.Send(depot, "Buy");
         TestGame.Answered(6205);
@@ -57,28 +55,28 @@ public class WardrobeTests
         Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(2001).nHasSaledNum = 3;
         TestGame.Send(depot, "ItemType_All");
         TestGame.Send(Cells(depot)[0], "SelectOne");
-        Assert.Equal("100金币,完成度:3/3", Text(depot.m_Prize_Label));
+        Assert.Equal("100金币,完成度:3/3", TestGame.Text(depot.m_Prize_Label));
         Assert.True(depot.m_Button_GetPrize.GetComponent<BoxCollider>().enabled);
         TestGame.Run(() => depot.m_Attire_Point.GetComponentsInChildren<UITexture>().Any(t => t.name == "prefab-up-dress-1(Clone)"));
         TestGame.Reply(6204, "{\"cloth\":2001,\"type\":2,\"param\":100}");
         TestGame.Send(depot, "GetPrize");
         TestGame.Answered(6204);
         Assert.Equal(5100, Singleton<PlayerHelper>.InStance().GetMoney());
-        Assert.Equal("100金币,已领取", Text(depot.m_Prize_Label));
+        Assert.Equal("100金币,已领取", TestGame.Text(depot.m_Prize_Label));
         Assert.False(depot.m_Button_GetPrize.GetComponent<BoxCollider>().enabled);
 
         // Try on the selected garment.
         TryOnWindow tryOn = TestGame.Window<TryOnWindow>(TestGame.UI.m_TryOnWindow);
         TestGame.Send(depot, "TryOn");
-        Assert.Equal("Top 1", Text(tryOn.m_Name_Label));
+        Assert.Equal("Top 1", TestGame.Text(tryOn.m_Name_Label));
 
         // Item info of 1002: gem price 5, no sales reward.
         AttireInfoWindow info = TestGame.Window<AttireInfoWindow>(TestGame.UI.m_AttireInfo);
         TestGame.Send(info, "Reset", 1002);
-        Assert.Equal("Hair 2", Text(info.m_NameLabel));
-        Assert.Equal("5", Text(info.m_PriceLabel));
+        Assert.Equal("Hair 2", TestGame.Text(info.m_NameLabel));
+        Assert.Equal("5", TestGame.Text(info.m_PriceLabel));
         Assert.True(info.m_GemObj.activeSelf);
-        Assert.Equal("销售奖励：无", Text(info.m_SalePrizeLabel));
+        Assert.Equal("销售奖励：无", TestGame.Text(info.m_SalePrizeLabel));
         TestGame.NoErrors();
     }
 
@@ -93,7 +91,7 @@ public class WardrobeTests
         TestGame.Reply(6205, "{}", 1);
         TestGame.Send(depot, "Buy");
         TestGame.Answered(6205);
-        Assert.Equal("操作失败", Text(notice.m_InfoLabel));
+        Assert.Equal("操作失败", TestGame.Text(notice.m_InfoLabel));
         Assert.Equal(100, Singleton<PlayerHelper>.InStance().GetGem());
         Assert.Equal(0, Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(1002).nNum);
     }

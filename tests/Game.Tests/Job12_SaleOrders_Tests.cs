@@ -3,8 +3,6 @@ using Xunit;
 
 public class SaleOrdersTests
 {
-    static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
-
     /// <summary>The daily sale window with its three goal rows; its Start asks 6405.</summary>
     static SaleTargetWindow OpenSaleTarget()
     {
@@ -26,15 +24,15 @@ public class SaleOrdersTests
         PlayerHelper player = Singleton<PlayerHelper>.InStance();
         TestGame.Reply(6405, "{\"id\":1,\"item\":[1001,2001,0],\"num\":[2,3,0],\"status\":[2,5,0],\"gem\":20,\"prize\":0}");
         SaleTargetWindow sale = OpenSaleTarget();
-        Assert.Equal("领取", Text(sale.m_Text_Label));
-        Assert.Equal("Top 1", Text(sale.m_NameList[1]));
-        Assert.Equal("3/3", Text(sale.m_NumList[1]));
+        Assert.Equal("领取", TestGame.Text(sale.m_Text_Label));
+        Assert.Equal("Top 1", TestGame.Text(sale.m_NameList[1]));
+        Assert.Equal("3/3", TestGame.Text(sale.m_NumList[1]));
 
         TestGame.Reply(6406, "{\"gem\":20}");
         TestGame.Send(sale.m_PrizeButton.AddComponent<GetDailyPrize>(), "OnClick");
         TestGame.Answered(6406);
         Assert.Equal(120, player.GetGem());
-        Assert.Equal("已领取", Text(sale.m_Text_Label));
+        Assert.Equal("已领取", TestGame.Text(sale.m_Text_Label));
         Assert.False(sale.m_PrizeButton.GetComponent<BoxCollider>().enabled);
         Assert.True(TestGame.UI.m_GetItemWindow.activeSelf);
 
@@ -45,12 +43,12 @@ public class SaleOrdersTests
         orders.m_ElementList.Add(element.gameObject);
         orders.m_ElementList.Add(spare);
         TestGame.Answered(6407);
-        Assert.Equal("Order 1", Text(element.m_NameObj));
+        Assert.Equal("Order 1", TestGame.Text(element.m_NameObj));
         Assert.False(spare.activeSelf);
 
         OrderDeTail detail = TestGame.Window<OrderDeTail>(TestGame.UI.m_OrderDetail);
         TestGame.Send(element, "OnClick");
-        Assert.Equal("A buyer wants a dress", Text(detail.m_NameObj));
+        Assert.Equal("A buyer wants a dress", TestGame.Text(detail.m_NameObj));
         TestGame.Send(detail, "OrderDetailToClothingList");
         Assert.True(TestGame.UI.m_ClothingList.activeSelf);
 
@@ -59,14 +57,14 @@ public class SaleOrdersTests
         OrderResultWindow result = TestGame.Window<OrderResultWindow>(TestGame.UI.m_OrderResult);
         TestGame.Send(confirm, "SetOrderData", Singleton<MissionOrderTleHelper>.InStance().FindOrderTle(1));
         TestGame.Send(confirm, "SetAttireID", 1001);
-        Assert.Equal("你确定要选择 Hair 1 吗？", Text(confirm.m_InfoLabel));
+        Assert.Equal("你确定要选择 Hair 1 吗？", TestGame.Text(confirm.m_InfoLabel));
         TestGame.Reply(6408, "{\"order\":1,\"flag\":1,\"gold\":300,\"cloth\":1001}");
         TestGame.Send(confirm, "CommitOrder");
         TestGame.Answered(6408);
         Assert.Equal(5300, player.GetMoney());
         Assert.Equal(0, AttrireDepotHelper.InStance().FindAttireInstByID(1001).nNum);
         Assert.Empty(Singleton<PlayerMissionHelper>.InStance().mOrders);
-        Assert.Equal("Order done", Text(result.m_NameObj));
+        Assert.Equal("Order done", TestGame.Text(result.m_NameObj));
         Assert.False(confirm.gameObject.activeSelf);
         TestGame.NoErrors();
     }
@@ -79,8 +77,8 @@ public class SaleOrdersTests
         // 7 sold toward 5 shows 5/5, but one goal short leaves the prize locked
         TestGame.Reply(6405, "{\"id\":1,\"item\":[1001,2001,3001],\"num\":[5,3,1],\"status\":[7,1,1],\"gem\":20,\"prize\":0}");
         SaleTargetWindow sale = OpenSaleTarget();
-        Assert.Equal("5/5", Text(sale.m_NumList[0]));
-        Assert.Equal("未完成", Text(sale.m_Text_Label));
+        Assert.Equal("5/5", TestGame.Text(sale.m_NumList[0]));
+        Assert.Equal("未完成", TestGame.Text(sale.m_Text_Label));
         Assert.False(sale.m_PrizeButton.GetComponent<BoxCollider>().enabled);
 
         // a sale of a tracked garment counts toward its goal, capped at the need
@@ -91,14 +89,14 @@ public class SaleOrdersTests
         TestGame.Send(sale.m_PrizeButton.AddComponent<GetDailyPrize>(), "OnClick");
         TestGame.Answered(6406);
         Assert.Equal(100, Singleton<PlayerHelper>.InStance().GetGem());
-        Assert.Equal("数据异常！ ENotice_DailyMission_NotComplete", Text(notice.m_InfoLabel));
+        Assert.Equal("数据异常！ ENotice_DailyMission_NotComplete", TestGame.Text(notice.m_InfoLabel));
 
         TestGame.Reply(6408, "{}", 54); // ENotice_NotEnoughtGold
         OrderConfirm confirm = TestGame.Window<OrderConfirm>(TestGame.UI.m_OrderConfirm);
         TestGame.Send(confirm, "CommitOrder");
         TestGame.Answered(6408);
         Assert.Equal(5000, Singleton<PlayerHelper>.InStance().GetMoney());
-        Assert.Equal("金币不足", Text(notice.m_InfoLabel));
+        Assert.Equal("金币不足", TestGame.Text(notice.m_InfoLabel));
         TestGame.NoErrors();
     }
 }

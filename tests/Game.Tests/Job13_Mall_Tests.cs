@@ -3,8 +3,6 @@ using Xunit;
 
 public class MallTests
 {
-    static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
-
     const string Goods = "{\"ltGoods\":["
         + "{\"id\":1,\"label\":1,\"currency\":2,\"price\":12,\"agio\":10,\"title\":\"Gold\",\"subtitle\":\"\",\"desc\":\"1000 gold\",\"items\":[{\"type\":1,\"param\":2048000}]},"
         + "{\"id\":2,\"label\":1,\"currency\":4,\"price\":6,\"agio\":0,\"title\":\"Gift\",\"subtitle\":\"once\",\"desc\":\"\",\"items\":[{\"type\":2,\"param\":122880}]},"
@@ -47,9 +45,9 @@ public class MallTests
         MallWindow mall = OpenMall();
 
         // buy tab: real-money goods first, then the rest of label 1; other tabs' goods hidden
-        Assert.Equal("Gift(once)", Text(Row(mall, 0).m_Label_Title));
+        Assert.Equal("Gift(once)", TestGame.Text(Row(mall, 0).m_Label_Title));
         Assert.True(Row(mall, 0).m_Price_RMB.activeSelf);
-        Assert.Equal("10", Text(Row(mall, 1).m_Label_Price));
+        Assert.Equal("10", TestGame.Text(Row(mall, 1).m_Label_Price));
         Assert.Equal(2, mall.m_PosObj.GetComponentsInChildren<MallWindow_Element>().Length);
 
         TestGame.Reply(8002, "{\"currency\":2,\"price\":10,\"item\":[{\"type\":1,\"param\":2048000}]}");
@@ -61,8 +59,8 @@ public class MallTests
         MallWindow_Switch exchangeTab = new GameObject("Tab").AddComponent<MallWindow_Switch>();
         exchangeTab.m_eType = EUI_Type.Mall_Exchange;
         TestGame.Send(exchangeTab, "OnClick");
-        Assert.Equal("Top", Text(Row(mall, 0).m_Label_Title));
-        Assert.Equal("兑换", Text(Row(mall, 0).m_Label_Buy));
+        Assert.Equal("Top", TestGame.Text(Row(mall, 0).m_Label_Title));
+        Assert.Equal("兑换", TestGame.Text(Row(mall, 0).m_Label_Buy));
         TestGame.ClearLog(); // 8002 answers again
         TestGame.Reply(8002, "{\"currency\":3,\"price\":2,\"item\":[{\"type\":8,\"param\":4100097}]}");
         TestGame.Send(Row(mall, 0), "SelectOne");
@@ -96,7 +94,7 @@ public class MallTests
         TestGame.Reply(8002, "{}", 39); // ENotice_Store_InvalidIID
         TestGame.Send(Row(mall, 1), "SelectOne");
         TestGame.Answered(8002);
-        Assert.Equal("非法的商城物品索引ID", Text(notice.m_InfoLabel));
+        Assert.Equal("非法的商城物品索引ID", TestGame.Text(notice.m_InfoLabel));
         Assert.Equal(100, player.GetGem());
 
         MallWindow_Switch exchangeTab = new GameObject("Tab").AddComponent<MallWindow_Switch>();
@@ -104,7 +102,7 @@ public class MallTests
         TestGame.Send(exchangeTab, "OnClick");
         Singleton<MaterialDepotHelper>.InStance().FindMaterial(76).num = 1; // the top costs 2 stars
         TestGame.Send(Row(mall, 0), "SelectOne");
-        Assert.Equal("您的星星素材不够啊！", Text(notice.m_InfoLabel));
+        Assert.Equal("您的星星素材不够啊！", TestGame.Text(notice.m_InfoLabel));
         TestGame.NoErrors();
     }
 }

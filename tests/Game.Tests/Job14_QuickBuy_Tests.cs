@@ -4,8 +4,6 @@ using Xunit;
 
 public class QuickBuyTests
 {
-    static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
-
     /// <summary>The quick-buy window with its nine slots: gold 0-2, gems 3-5, power 6-8.</summary>
     static QuickBuyWindow OpenQuickBuy()
     {
@@ -37,9 +35,9 @@ public class QuickBuyTests
         // short of gold: the tip asks, its confirm opens quick buy on gold
         PayTipWindow tip = TestGame.Window<PayTipWindow>(TestGame.UI.m_PayTipWindow);
         TestGame.Send(tip, "Reset", EUI_Type.PayTip_Gold);
-        Assert.Equal("您的金币不够，要购买吗？", Text(tip.m_Label_Info));
+        Assert.Equal("您的金币不够，要购买吗？", TestGame.Text(tip.m_Label_Info));
         TestGame.Send(tip, "Confirm");
-        Assert.Equal("金币+3200", Text(quick.m_Element_Gold[0].GetComponent<QuickBuy_Element>().m_InfoLabel));
+        Assert.Equal("金币+3200", TestGame.Text(quick.m_Element_Gold[0].GetComponent<QuickBuy_Element>().m_InfoLabel));
         Assert.False(quick.m_Element_Gem[0].activeSelf);
 
         TestGame.Reply(8803, "{\"gems\":90,\"gold\":8200}");
@@ -50,7 +48,7 @@ public class QuickBuyTests
 
         TestGame.Send(new GameObject("PowerButton").AddComponent<Buy_Power>(), "OnClick");
         Assert.True(quick.m_Element_Power[0].activeSelf);
-        Assert.Equal("体力+10", Text(quick.m_Element_Power[0].GetComponent<QuickBuy_Element>().m_InfoLabel));
+        Assert.Equal("体力+10", TestGame.Text(quick.m_Element_Power[0].GetComponent<QuickBuy_Element>().m_InfoLabel));
         TestGame.Reply(8801, "{\"gems\":89,\"power\":60}");
         Tap(6);
         TestGame.Answered(8801);
@@ -62,7 +60,7 @@ public class QuickBuyTests
         BuyGemInfo pack = TestGame.Widget("Pack", payGem.gameObject).AddComponent<BuyGemInfo>();
         TestGame.Wire(pack);
         TestGame.Send(new GameObject("GemButton").AddComponent<Buy_Gem>(), "OnClick");
-        Assert.Equal("宝石+10", Text(quick.m_Element_Gem[0].GetComponent<QuickBuy_Element>().m_InfoLabel));
+        Assert.Equal("宝石+10", TestGame.Text(quick.m_Element_Gem[0].GetComponent<QuickBuy_Element>().m_InfoLabel));
         Tap(3);
         TestGame.Frames(20);
         Assert.Contains("360支付失败_unpaid", TestGame.Log.ToString());
@@ -105,7 +103,7 @@ public class QuickBuyTests
         TestGame.Reply(8801, "{}", 55); // ENotice_NotEnoughGems
         Tap(8);
         TestGame.Answered(8801);
-        Assert.Equal("宝石不够了", Text(notice.m_InfoLabel));
+        Assert.Equal("宝石不够了", TestGame.Text(notice.m_InfoLabel));
         Assert.Equal(50, player.GetPower());
 
         // the guest has no billing account: a recharge asks to sign in

@@ -7,18 +7,6 @@ using Xunit;
 /// <summary>Windows as the scene holds them on Base's placeholders (inactive until the game opens them), label text.</summary>
 public static class MissionScreens
 {
-    public static T Attach<T>(GameObject go) where T : MonoBehaviour
-    {
-        T window = go.AddComponent<T>();
-        TestGame.Wire(window);
-        return window;
-    }
-
-    public static string Text(GameObject go)
-    {
-        return go.GetComponent<UILabel>().text;
-    }
-
     /// <summary>Adds a row to a table of the test's table database (values as parameters).</summary>
     public static void Insert(string table, params object[] values)
     {
@@ -46,37 +34,37 @@ public class Job15MissionTests
         TestGame.Boot();
         Base ui = TestGame.UI;
         // Preview of the player's mission (2): its name and prizes, the tip with the marked line highlighted.
-        PrizePreviewWindow preview = MissionScreens.Attach<PrizePreviewWindow>(ui.m_PrizePreviewWindow);
+        PrizePreviewWindow preview = TestGame.Attach<PrizePreviewWindow>(ui.m_PrizePreviewWindow);
         for (int i = 0; i < 3; i++)
         {
             preview.m_ElementList.Add(TestGame.Window<PrizePreview_Element>().gameObject);
         }
         TestGame.Send(TestGame.Window<PrizePreviewWindow_Open>(), "OnClick");
-        Assert.Equal("Mission 2", MissionScreens.Text(preview.m_Label_MissionName));
-        Assert.Equal("Top 1", MissionScreens.Text(preview.m_ElementList[2].GetComponent<PrizePreview_Element>().m_Label_Name));
-        MissionTipWindow tip = MissionScreens.Attach<MissionTipWindow>(ui.m_MissionTipWindow);
+        Assert.Equal("Mission 2", TestGame.Text(preview.m_Label_MissionName));
+        Assert.Equal("Top 1", TestGame.Text(preview.m_ElementList[2].GetComponent<PrizePreview_Element>().m_Label_Name));
+        MissionTipWindow tip = TestGame.Attach<MissionTipWindow>(ui.m_MissionTipWindow);
         TestGame.Send(TestGame.Window<MissionTip_Open>(), "OnClick");
-        Assert.Equal("[3D2839]米娜：[-]\n[3D2839]Welcome to the shop![-]\n[3D2839]贝露：[-]\n[FF6D3B]Let us dress up.[-]\n", MissionScreens.Text(tip.m_Text_Label));
+        Assert.Equal("[3D2839]米娜：[-]\n[3D2839]Welcome to the shop![-]\n[3D2839]贝露：[-]\n[FF6D3B]Let us dress up.[-]\n", TestGame.Text(tip.m_Text_Label));
 
         // Start: the dialogue line by line, then the accept dialog.
-        Mission talk = MissionScreens.Attach<Mission>(ui.m_Mission);
+        Mission talk = TestGame.Attach<Mission>(ui.m_Mission);
         TestGame.Send(TestGame.Window<PrizePreviewWindow_Confirm>(), "OnClick");
-        TestGame.Run(() => MissionScreens.Text(talk.m_DialogBox) == "Welcome to the shop!");
+        TestGame.Run(() => TestGame.Text(talk.m_DialogBox) == "Welcome to the shop!");
         TestGame.Send(talk, "TalkNext");
-        TestGame.Run(() => MissionScreens.Text(talk.m_DialogBox) == "Let us dress up.");
+        TestGame.Run(() => TestGame.Text(talk.m_DialogBox) == "Let us dress up.");
         TestGame.Send(talk, "TalkNext");
         Assert.True(ui.m_MissionConfirm.activeSelf);
 
         // Dress within the 60 s limit; when it runs out the outfit's score is sent.
-        ChangeClothing room = MissionScreens.Attach<ChangeClothing>(ui.m_ChangeClothing);
+        ChangeClothing room = TestGame.Attach<ChangeClothing>(ui.m_ChangeClothing);
         room.m_TypeButtonList.Add(TestGame.Widget("Accessories", ui.m_ChangeClothing).AddComponent<NewbieButton>().gameObject);
-        MissionScreens.Attach<ClothingManager>(ui.m_Girl);
-        MissionScreens.Attach<OneVsOne_ReadyToGo>(ui.m_1v1_ReadyToGo);
-        MissionScreens.Attach<TransitionWindow>(ui.m_TransitionWindow);
-        ScoreWindow score = MissionScreens.Attach<ScoreWindow>(ui.m_MissionScore);
-        EventWindow after = MissionScreens.Attach<EventWindow>(ui.m_EventWindow);
+        TestGame.Attach<ClothingManager>(ui.m_Girl);
+        TestGame.Attach<OneVsOne_ReadyToGo>(ui.m_1v1_ReadyToGo);
+        TestGame.Attach<TransitionWindow>(ui.m_TransitionWindow);
+        ScoreWindow score = TestGame.Attach<ScoreWindow>(ui.m_MissionScore);
+        EventWindow after = TestGame.Attach<EventWindow>(ui.m_EventWindow);
         TestGame.Send(TestGame.Window<MissionToChange>(), "OnClick");
-        TestGame.Run(() => MissionScreens.Text(room.m_Label_Time) == "倒计时\n60.0");
+        TestGame.Run(() => TestGame.Text(room.m_Label_Time) == "倒计时\n60.0");
         foreach (int cloth in new[] { 1002, 7001, 8001 })
         {
             ui.m_Girl.SendMessage("ChangeClothing", cloth);
@@ -90,13 +78,13 @@ public class Job15MissionTests
         Assert.Equal(3, Base.m_nNewMissionPoint);
 
         // Grade B (12000) with the cat's quote, the gift shown; then the after-talk and back to the map.
-        TestGame.Run(() => MissionScreens.Text(score.m_Text) == "Nice outfit, meow.");
+        TestGame.Run(() => TestGame.Text(score.m_Text) == "Nice outfit, meow.");
         Assert.True(score.m_Result_B.activeSelf);
         TestGame.Run(() => score.m_Button_Share.activeSelf);
         Assert.Equal(5100, Singleton<PlayerHelper>.InStance().GetMoney());
         Assert.True(ui.m_GetItemWindow.activeSelf);
         TestGame.Send(score, "Score_Next");
-        TestGame.Run(() => MissionScreens.Text(after.m_DialogBox) == "Well done!");
+        TestGame.Run(() => TestGame.Text(after.m_DialogBox) == "Well done!");
         TestGame.Send(after, "TalkNext");
         TestGame.Run(() => ui.m_WorldMapWindow.activeSelf);
         Base.m_nNewMissionPoint = 0;
@@ -108,13 +96,13 @@ public class Job15MissionTests
     {
         TestGame.Boot();
         Base ui = TestGame.UI;
-        ConfirmWindow notice = MissionScreens.Attach<ConfirmWindow>(ui.m_ConfirmWindow);
-        ScoreWindow score = MissionScreens.Attach<ScoreWindow>(ui.m_MissionScore);
+        ConfirmWindow notice = TestGame.Attach<ConfirmWindow>(ui.m_ConfirmWindow);
+        ScoreWindow score = TestGame.Attach<ScoreWindow>(ui.m_MissionScore);
         TestGame.Reply(6402, "{}", 1);
         ui.m_MissionScore.SetActive(true);
         TestGame.Send(score, "CommitMission");
         TestGame.Answered(6402);
-        Assert.Equal("操作失败", MissionScreens.Text(notice.m_InfoLabel));
+        Assert.Equal("操作失败", TestGame.Text(notice.m_InfoLabel));
         TestGame.Frames(200);
         Assert.False(score.m_Text_BG.activeSelf || score.m_Button_Share.activeSelf);
         TestGame.NoErrors();

@@ -12,7 +12,7 @@ public class Job17EggTests
         TestGame.Reply(6402, "{\"power\":46,\"gift\":[{\"type\":1,\"param\":4096000}],\"prize\":[{\"type\":2,\"param\":10240},{\"type\":1,\"param\":204800},{\"type\":4,\"param\":4098}]}");
         Singleton<PlayerMissionHelper>.InStance().OnAskFinishMapMission(2, 25000, null);
         TestGame.Answered(6402);
-        EggWindow window = MissionScreens.Attach<EggWindow>(ui.m_Egg);
+        EggWindow window = TestGame.Attach<EggWindow>(ui.m_Egg);
         for (int i = 0; i < 5; i++)
         {
             eggs.Add(TestGame.Window<Egg_Element>());
@@ -32,20 +32,20 @@ public class Job17EggTests
         List<Egg_Element> eggs = new List<Egg_Element>();
         EggWindow window = OpenAfterSRun(eggs);
         PlayerHelper player = Singleton<PlayerHelper>.InStance();
-        Assert.Equal("本次抽奖免费", MissionScreens.Text(window.m_PriceLabel));
+        Assert.Equal("本次抽奖免费", TestGame.Text(window.m_PriceLabel));
         TestGame.Reply(6404, "{\"gems\":100,\"prize\":{\"type\":2,\"param\":10240}}");
         TestGame.Send(eggs[0], "SelectOne");
         TestGame.Answered(6404);
         Assert.Equal(105, player.GetGem());
-        Assert.Equal("宝石*5", MissionScreens.Text(eggs[0].m_NumLabel));
-        Assert.Equal("本次抽奖需要花费 1 宝石", MissionScreens.Text(window.m_PriceLabel));
+        Assert.Equal("宝石*5", TestGame.Text(eggs[0].m_NumLabel));
+        Assert.Equal("本次抽奖需要花费 1 宝石", TestGame.Text(window.m_PriceLabel));
 
         TestGame.Reply(6409, "{\"gold\":1000,\"prizes\":[{\"type\":1,\"param\":204800},{\"type\":4,\"param\":4098}]}");
         TestGame.Send(window, "BuyAll");
         TestGame.Answered(6409);
         Assert.Equal(1100, player.GetMoney());
-        Assert.Equal("金币*100", MissionScreens.Text(eggs[1].m_NumLabel));
-        Assert.Equal("Lace*2", MissionScreens.Text(eggs[2].m_NumLabel));
+        Assert.Equal("金币*100", TestGame.Text(eggs[1].m_NumLabel));
+        Assert.Equal("Lace*2", TestGame.Text(eggs[2].m_NumLabel));
         Assert.False(window.m_Button_BuyAll.GetComponent<BoxCollider>().enabled);
         TestGame.NoErrors();
     }

@@ -15,8 +15,8 @@ public class Job18WorldMapTests
         WorldMap map = TestGame.Window<WorldMap>(ui.m_WorldMapWindow);
         TestGame.Send(map, "Reset");
         TestGame.Answered(6801);
-        Assert.Equal("Map 1 1/2A", MissionScreens.Text(map.m_MapName_Label));
-        Assert.Equal("2.Mission 2", MissionScreens.Text(map.m_MissionName_Label));
+        Assert.Equal("Map 1 1/2A", TestGame.Text(map.m_MapName_Label));
+        Assert.Equal("2.Mission 2", TestGame.Text(map.m_MissionName_Label));
 
         // Level 1 as its prefab holds it: the girl and points 1-3 on a line.
         Map_Ctrl level = new GameObject("level-1").AddComponent<Map_Ctrl>();
@@ -38,14 +38,14 @@ public class Job18WorldMapTests
         TestGame.Send(points[0], "SelectOne");
         TestGame.Run(() => Vector3.Distance(level.m_Actor_Obj.transform.position, points[0].transform.position) < 0.01f);
         Assert.Equal(1, player.mPoint);
-        Assert.Equal("1.Mission 1", MissionScreens.Text(map.m_MissionName_Label));
+        Assert.Equal("1.Mission 1", TestGame.Text(map.m_MissionName_Label));
 
         // Map 2, unlocked, begins with a map-switch point; its level comes from the downloaded bundle.
         Singleton<MapHelper>.InStance().mMapTleCollection.Add(2, new MissionMap { nID = 2, strName = "Map 2", nPassA = 1, nFirstPoint = 4, isActive = 1 });
         Singleton<MapHelper>.InStance().mMapPointsCollection.Add(4, new MissionPoint { nID = 4, nMap = 2 });
         File.WriteAllText(Path.Combine(Application.persistentDataPath, "level-2.unity3d"), "bundle");
-        MissionScreens.Attach<MapSwitchWindow>(ui.m_MapSwitchWindow);
-        MissionMapWindow missionMap = MissionScreens.Attach<MissionMapWindow>(ui.m_MissionMapWindow);
+        TestGame.Attach<MapSwitchWindow>(ui.m_MapSwitchWindow);
+        MissionMapWindow missionMap = TestGame.Attach<MissionMapWindow>(ui.m_MissionMapWindow);
         MapSwitch_Element[] maps = new MapSwitch_Element[2];
         for (int i = 0; i < 2; i++)
         {
@@ -60,8 +60,8 @@ public class Job18WorldMapTests
         Assert.Equal(missionMap.m_PosObj.transform, GameObject.Find("level-2(Clone)").transform.parent);
         Assert.False(ui.m_MapSwitchWindow.activeSelf);
         Assert.Equal(2, player.nMap);
-        Assert.Equal("Map 2 0/1A", MissionScreens.Text(map.m_MapName_Label));
-        Assert.Equal("切换地图", MissionScreens.Text(map.m_MissionName_Label));
+        Assert.Equal("Map 2 0/1A", TestGame.Text(map.m_MapName_Label));
+        Assert.Equal("切换地图", TestGame.Text(map.m_MissionName_Label));
         TestGame.NoErrors();
     }
 

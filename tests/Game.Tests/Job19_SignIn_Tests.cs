@@ -3,8 +3,6 @@ using Xunit;
 
 public class SignInTests
 {
-    static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
-
     /// <summary>The monthly window on its Base object with its cell prefab; the shown cells in day order.</summary>
     static MonthPrize_Element[] OpenMonth()
     {
@@ -34,8 +32,8 @@ public class SignInTests
         }
         TestGame.Window<LogInPrizeWindow>(go);
         LogInPrize_Element day2 = seven.m_Element_List[1].GetComponent<LogInPrize_Element>();
-        Assert.Equal("第2天", Text(day2.m_Day_Obj));
-        Assert.Equal("200", Text(day2.m_Num_Obj));
+        Assert.Equal("第2天", TestGame.Text(day2.m_Day_Obj));
+        Assert.Equal("200", TestGame.Text(day2.m_Num_Obj));
         Assert.True(day2.m_Select_Obj.activeSelf);
         Assert.False(seven.m_Element_List[0].GetComponent<LogInPrize_Element>().m_Select_Obj.activeSelf);
 
@@ -51,8 +49,8 @@ public class SignInTests
         Assert.Equal(3, cells.Length);
         Assert.True(cells[0].m_HasGet_Obj.activeSelf);
         Assert.True(cells[1].m_Get_Obj.activeSelf);
-        Assert.Equal("Silk*2", Text(cells[1].m_Label_Info));
-        Assert.Equal("Hair 2*1", Text(cells[2].m_Label_Info));
+        Assert.Equal("Silk*2", TestGame.Text(cells[1].m_Label_Info));
+        Assert.Equal("Hair 2*1", TestGame.Text(cells[2].m_Label_Info));
 
         TestGame.Reply(6905, "{\"day\":2,\"item\":{\"type\":4,\"param\":2050}}");
         TestGame.Send(cells[1], "SelectOne");
@@ -78,7 +76,7 @@ public class SignInTests
 
         MonthReAttendWindow confirm = TestGame.Window<MonthReAttendWindow>(TestGame.UI.m_MonthReAttendConfirm);
         TestGame.Send(cells[2], "SelectOne");
-        Assert.Equal("补签需要花费 5 宝石，\n你确定要补签吗？", Text(confirm.m_Label_Info));
+        Assert.Equal("补签需要花费 5 宝石，\n你确定要补签吗？", TestGame.Text(confirm.m_Label_Info));
 
         Singleton<PlayerHelper>.InStance().SetGem(4); // short of gems: the pay tip, no request
         TestGame.Send(confirm, "Confirm");
@@ -97,7 +95,7 @@ public class SignInTests
         TestGame.Reply(6903, "{}", 32); // ENotice_DailyAttend_HasSignToday
         TestGame.Send(TestGame.Window<LogInPrizeWindow>(), "GetPrize");
         TestGame.Answered(6903);
-        Assert.Equal("数据异常！ ENotice_DailyAttend_HasSignToday", Text(notice.m_InfoLabel));
+        Assert.Equal("数据异常！ ENotice_DailyAttend_HasSignToday", TestGame.Text(notice.m_InfoLabel));
         Assert.Equal(5000, Singleton<PlayerHelper>.InStance().GetMoney());
         TestGame.NoErrors();
     }

@@ -3,8 +3,6 @@ using Xunit;
 
 public class MessagesTests
 {
-    static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
-
     /// <summary>A fresh world; the message and prize lists live in GameData's statics for the whole process.</summary>
     static WorldMap BootToMap()
     {
@@ -39,17 +37,17 @@ public class MessagesTests
         TestGame.Wire(center);
         Message_Element[] messages = Open<Message_Element, MessageCenter_Open>(center.m_PosObj);
         Assert.Equal(2, messages.Length);
-        Assert.Equal("物品售出", Text(messages[0].m_Name_Label)); // newest first
-        Assert.Equal("Amy 用 30 宝石购买了 Hair 1", Text(messages[0].m_Info_Label));
-        Assert.Equal("Hello", Text(messages[1].m_Info_Label));
+        Assert.Equal("物品售出", TestGame.Text(messages[0].m_Name_Label)); // newest first
+        Assert.Equal("Amy 用 30 宝石购买了 Hair 1", TestGame.Text(messages[0].m_Info_Label));
+        Assert.Equal("Hello", TestGame.Text(messages[1].m_Info_Label));
 
         PrizeCenter prizeCenter = TestGame.UI.m_PrizeCenter.AddComponent<PrizeCenter>();
         prizeCenter.m_Element_Prefab = TestGame.Prefab<Prize_Element>();
         TestGame.Wire(prizeCenter);
         Prize_Element[] prizes = Open<Prize_Element, PrizeCenter_Open>(prizeCenter.m_PosObj);
         Assert.Single(prizes);
-        Assert.Equal("系统奖励", Text(prizes[0].m_Name_Label));
-        Assert.Equal("获得 20 宝石", Text(prizes[0].m_Info_Label));
+        Assert.Equal("系统奖励", TestGame.Text(prizes[0].m_Name_Label));
+        Assert.Equal("获得 20 宝石", TestGame.Text(prizes[0].m_Info_Label));
 
         TestGame.Reply(6803, "{\"flag\":7,\"items\":[{\"type\":2,\"param\":40960}]}");
         Prize_Element_GetPrize claim = TestGame.Widget("Claim", prizes[0].gameObject).AddComponent<Prize_Element_GetPrize>();
@@ -80,7 +78,7 @@ public class MessagesTests
         TestGame.Reply(6803, "{}", 36); // ENotice_PrizeCenter_NoPrize
         TestGame.Send(row, "GetPrize");
         TestGame.Answered(6803);
-        Assert.Equal("无法查找到指定奖项", Text(notice.m_InfoLabel));
+        Assert.Equal("无法查找到指定奖项", TestGame.Text(notice.m_InfoLabel));
         Assert.Single(GameData.m_PrizeCenter);
         Assert.Equal(100, Singleton<PlayerHelper>.InStance().GetGem());
         TestGame.NoErrors();

@@ -3,11 +3,6 @@ using Xunit;
 
 public class ActiveTests
 {
-    static string Text(GameObject label)
-    {
-        return label.GetComponent<UILabel>().text;
-    }
-
     static void Event(EGameActionDefine ev, int param, int val)
     {
         Singleton<GameEventDispatcher>.InStance().OnActiveEvent(ev, param, val);
@@ -27,10 +22,10 @@ public class ActiveTests
         TestGame.UI.m_ActiveWindow.AddComponent<ActiveWindow>().m_Element_Prefab = prefab;
         ActiveWindow window = TestGame.Window<ActiveWindow>(TestGame.UI.m_ActiveWindow);
         TestGame.Frames(1);
-        Assert.Equal("当前活跃度：30/120", Text(window.m_Label_Progress));
+        Assert.Equal("当前活跃度：30/120", TestGame.Text(window.m_Label_Progress));
         Active_Element row = window.m_PosObj.GetComponentsInChildren<Active_Element>()[0];
-        Assert.Equal("完成度：3/3", Text(row.m_Label_Progress));
-        Assert.Equal("已完成", Text(row.m_Label_GoTo));
+        Assert.Equal("完成度：3/3", TestGame.Text(row.m_Label_Progress));
+        Assert.Equal("已完成", TestGame.Text(row.m_Label_GoTo));
 
         ActivePrizeWindow prize = TestGame.UI.m_ActivePrizeWindow.AddComponent<ActivePrizeWindow>();
         prize.m_Button_GetPrize = TestGame.Widget("GetPrize", prize.gameObject);
@@ -40,15 +35,15 @@ public class ActiveTests
         ActivePrizeWindow_Open open = new GameObject("box30").AddComponent<ActivePrizeWindow_Open>();
         open.m_nProgress = 1;
         TestGame.Send(open, "OnClick");
-        Assert.Equal("100 金币", Text(prize.m_ElementList[0].GetComponent<ActivePrize_Element>().m_Label_Text));
-        Assert.Equal("领取奖励", Text(prize.m_Label_GetPrize));
+        Assert.Equal("100 金币", TestGame.Text(prize.m_ElementList[0].GetComponent<ActivePrize_Element>().m_Label_Text));
+        Assert.Equal("领取奖励", TestGame.Text(prize.m_Label_GetPrize));
 
         TestGame.Reply(7003, "{\"prize\":2,\"prizes\":[{\"type\":1,\"param\":204800}]}");
         TestGame.Send(prize, "GetPrize");
         TestGame.Answered(7003);
         Assert.Equal(5100, Singleton<PlayerHelper>.InStance().GetMoney());
         TestGame.Send(open, "OnClick");
-        Assert.Equal("已领取", Text(prize.m_Label_GetPrize));
+        Assert.Equal("已领取", TestGame.Text(prize.m_Label_GetPrize));
         TestGame.NoErrors();
     }
 

@@ -3,34 +3,21 @@ using Xunit;
 
 public class HeartArenaTests
 {
-    // A window on its (inactive) Base placeholder, wired, left for the game to open.
-    static T Attach<T>(GameObject go) where T : MonoBehaviour
-    {
-        T window = go.AddComponent<T>();
-        TestGame.Wire(window);
-        return window;
-    }
-
-    static string Text(GameObject label)
-    {
-        return label.GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void Job26_HeartArena_JoinSearchPlayCommitAndResult()
     {
         TestGame.Boot();
         Base ui = TestGame.UI;
         OneVsOne_Entry entry = TestGame.Window<OneVsOne_Entry>(ui.m_1v1_Entry);
-        OneVsOne_StarCost cost = Attach<OneVsOne_StarCost>(ui.m_1v1_StarCost);
-        OneVsOne_Prize prize = Attach<OneVsOne_Prize>(ui.m_1v1_Prize);
+        OneVsOne_StarCost cost = TestGame.Attach<OneVsOne_StarCost>(ui.m_1v1_StarCost);
+        OneVsOne_Prize prize = TestGame.Attach<OneVsOne_Prize>(ui.m_1v1_Prize);
         prize.m_ElementList.Add(TestGame.Window<OneVsOne_Prize_Element>().gameObject);
         prize.m_ElementList.Add(TestGame.Window<OneVsOne_Prize_Element>().gameObject);
-        OneVsOne_MatchOK match = Attach<OneVsOne_MatchOK>(ui.m_1v1_Match_OK);
-        OneVsOne_Play play = Attach<OneVsOne_Play>(ui.m_1v1_Play);
+        OneVsOne_MatchOK match = TestGame.Attach<OneVsOne_MatchOK>(ui.m_1v1_Match_OK);
+        OneVsOne_Play play = TestGame.Attach<OneVsOne_Play>(ui.m_1v1_Play);
         play.m_Element_List.Add(TestGame.Widget("Step", play.gameObject));
-        Attach<OneVsOne_ReadyToGo>(ui.m_1v1_ReadyToGo);
-        OneVsOne_Result result = Attach<OneVsOne_Result>(ui.m_1v1_Result);
+        TestGame.Attach<OneVsOne_ReadyToGo>(ui.m_1v1_ReadyToGo);
+        OneVsOne_Result result = TestGame.Attach<OneVsOne_Result>(ui.m_1v1_Result);
 
         // Join for one star: the streak prizes are shown.
         TestGame.Reply(6301, "{\"cost\":1,\"token\":77,\"honor\":0,\"gems\":[5,10],\"cloth\":[1002,2002]}");
@@ -38,15 +25,15 @@ public class HeartArenaTests
         TestGame.Send(cost, "Cost_Confirm");
         TestGame.Answered(6301);
         Assert.True(ui.m_1v1_Prize.activeSelf);
-        Assert.Equal("×10", Text(prize.m_ElementList[1].GetComponent<OneVsOne_Prize_Element>().m_Label_Gem));
+        Assert.Equal("×10", TestGame.Text(prize.m_ElementList[1].GetComponent<OneVsOne_Prize_Element>().m_Label_Gem));
 
         // The search polls until a rival is found; after 3 s the play screen gets her theme.
         TestGame.Reply(6303, "{\"match\":\"m1\",\"uid\":\"u2\",\"name\":\"Rival\",\"score\":2,\"honor\":0,\"theme\":\"Party\",\"cloths\":[3001,1001,2002,1002,2001]}");
         TestGame.Send(prize, "GetPlayer");
         TestGame.Answered(6303);
-        Assert.Equal("Rival  2连胜", Text(match.m_Label_Other));
+        Assert.Equal("Rival  2连胜", TestGame.Text(match.m_Label_Other));
         TestGame.Run(() => ui.m_1v1_Play.activeSelf);
-        Assert.Equal("Party", Text(play.m_MissionName_Label));
+        Assert.Equal("Party", TestGame.Text(play.m_MissionName_Label));
         TestGame.Send(play, "SelectOne", 1001);
         Assert.True(play.m_Button_Score.activeSelf);
 
@@ -60,7 +47,7 @@ public class HeartArenaTests
         TestGame.Reply(6305, "{\"theme\":\"Party\",\"succ\":1,\"money\":200,\"uid\":\"u2\",\"name\":\"Rival\",\"avt\":\"" + avt + "\",\"score\":3000,\"savt\":\"" + avt + "\",\"sscore\":4000}");
         TestGame.Run(() => ui.m_1v1_Result.activeSelf);
         Assert.Equal(5200, Singleton<PlayerHelper>.InStance().GetMoney());
-        Assert.Equal("Rival", Text(result.m_Name_Label_Other));
+        Assert.Equal("Rival", TestGame.Text(result.m_Name_Label_Other));
         TestGame.Run(() => !ui.m_1v1_Result.activeSelf);
         Assert.True(ui.m_1v1_Prize.activeSelf);
         Assert.Equal("num-1", prize.m_Win_Obj.GetComponent<UISprite>().spriteName);
@@ -81,14 +68,14 @@ public class HeartArenaTests
         TestGame.Answered(6306);
         OneVsOne_Taxis_Element[] rows = taxis.m_PosObj.GetComponentsInChildren<OneVsOne_Taxis_Element>();
         Assert.Equal(2, rows.Length);
-        Assert.Equal(("Rival", "9"), (Text(rows[0].m_Name_Label), Text(rows[0].m_Score_Label)));
+        Assert.Equal(("Rival", "9"), (TestGame.Text(rows[0].m_Name_Label), TestGame.Text(rows[0].m_Score_Label)));
 
         // Revive (free below a 3-win streak); the server's gem total replaces the local one.
         OneVsOne_Relive relive = TestGame.Window<OneVsOne_Relive>(ui.m_1v1_Relive);
-        OneVsOne_ReliveCost reliveCost = Attach<OneVsOne_ReliveCost>(ui.m_1v1_ReliveCost);
-        Attach<OneVsOne_Prize>(ui.m_1v1_Prize);
+        OneVsOne_ReliveCost reliveCost = TestGame.Attach<OneVsOne_ReliveCost>(ui.m_1v1_ReliveCost);
+        TestGame.Attach<OneVsOne_Prize>(ui.m_1v1_Prize);
         TestGame.Send(relive, "Relive");
-        Assert.Contains("花费 0 宝石", Text(reliveCost.m_Label_Title));
+        Assert.Contains("花费 0 宝石", TestGame.Text(reliveCost.m_Label_Title));
         TestGame.Reply(6308, "{\"gem\":95}");
         TestGame.Send(reliveCost, "Cost_Confirm");
         TestGame.Answered(6308);

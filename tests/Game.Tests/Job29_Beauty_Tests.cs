@@ -4,8 +4,6 @@ using Xunit;
 
 public class BeautyTests
 {
-    static string Text(GameObject go) { return go.GetComponent<UILabel>().text; }
-
     [Fact]
     public void Job29_Beauty_PageTattooSaveAndRefusal()
     {
@@ -20,13 +18,13 @@ public class BeautyTests
 
         // Eyes: 9 styles on 8-per-page sheets; turning pages stops at the last one.
         Assert.Equal(9, salon.m_PosObj.GetComponentsInChildren<Beauty_Element>().Length);
-        Assert.Equal("1/2", Text(salon.m_PageLabel));
+        Assert.Equal("1/2", TestGame.Text(salon.m_PageLabel));
         FlipPage next = new GameObject("Next").AddComponent<FlipPage>();
         next.m_DestObj = salon.gameObject;
         next.m_bAdd = true;
         TestGame.Send(next, "OnClick");
         TestGame.Send(next, "OnClick");
-        Assert.Equal("2/2", Text(salon.m_PageLabel));
+        Assert.Equal("2/2", TestGame.Text(salon.m_PageLabel));
 
         // Tattoos: pick the third one; the girl shows it.
         SetBeautyType tab = new GameObject("Tattoo").AddComponent<SetBeautyType>();
@@ -34,7 +32,7 @@ public class BeautyTests
         TestGame.Send(tab, "OnClick");
         Beauty_Element[] tattoos = salon.m_PosObj.GetComponentsInChildren<Beauty_Element>();
         Assert.Equal(3, tattoos.Length);
-        Assert.Equal("1/1", Text(salon.m_PageLabel));
+        Assert.Equal("1/1", TestGame.Text(salon.m_PageLabel));
         Assert.Equal("tattoo-2", tattoos[2].m_IconObj.GetComponent<UISprite>().spriteName);
         TestGame.Send(tattoos[2], "SelectOne");
         Assert.Equal(2, Singleton<PlayerHelper>.InStance().mAdorn);
@@ -57,6 +55,6 @@ public class BeautyTests
         TestGame.Reply(6101, "{}", 1);
         TestGame.Send(close, "OnClick");
         TestGame.Answered(6101);
-        Assert.Equal("操作失败", Text(notice.m_InfoLabel));
+        Assert.Equal("操作失败", TestGame.Text(notice.m_InfoLabel));
     }
 }

@@ -128,6 +128,19 @@ public static class TestGame
         return window;
     }
 
+    /// <summary>A window on its (inactive) Base placeholder, wired, left for the game to open.</summary>
+    public static T Attach<T>(GameObject go) where T : MonoBehaviour
+    {
+        T window = go.AddComponent<T>();
+        Wire(window);
+        return window;
+    }
+
+    public static string Text(GameObject label)
+    {
+        return label.GetComponent<UILabel>().text;
+    }
+
     public static void Wire(MonoBehaviour owner)
     {
         foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
