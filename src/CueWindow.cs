@@ -6,8 +6,9 @@ using UnityEngine;
 /// </summary>
 public class CueWindow : MonoBehaviour
 {
-    public GameObject m_InfoLabel;
-    public GameObject m_CancelBtn;
+    public UILabel m_InfoLabel;
+    public UIButton m_OkBtn;
+    public UIButton m_CancelBtn;
 
     private CueDelegate m_OkEvent;
     private CueDelegate m_CancelEvent;
@@ -19,14 +20,31 @@ public class CueWindow : MonoBehaviour
         pInit = this;
     }
 
+    void Start()
+    {
+        m_OkBtn.SetUpEvent(OkEvent, string.Empty);
+        m_CancelBtn.SetUpEvent(CancelEvent, string.Empty);
+    }
+
     public static CueWindow GetInit()
     {
         if (pInit == null)
         {
             GameObject obj = new GameObject("CueWindow");
+            obj.SetActive(false);
             pInit = obj.AddComponent<CueWindow>();
+            pInit.m_InfoLabel = AddPart<UILabel>(obj, "InfoLabel");
+            pInit.m_OkBtn = AddPart<UIButton>(obj, "OkBtn");
+            pInit.m_CancelBtn = AddPart<UIButton>(obj, "CancelBtn");
         }
         return pInit;
+    }
+
+    static T AddPart<T>(GameObject box, string name) where T : Component
+    {
+        GameObject obj = new GameObject(name);
+        obj.transform.parent = box.transform;
+        return obj.AddComponent<T>();
     }
 
     public void Open(string strText, bool bTwoButtons = false, CueDelegate okEvent = null, CueDelegate cancelEvent = null)
@@ -34,19 +52,12 @@ public class CueWindow : MonoBehaviour
         m_OkEvent = okEvent;
         m_CancelEvent = cancelEvent;
         gameObject.SetActive(true);
-        // A box created by GetInit has no label or button objects.
-        if (null != m_InfoLabel)
-        {
-            m_InfoLabel.GetComponent<UILabel>().text = strText;
-        }
-        if (null != m_CancelBtn)
-        {
-            m_CancelBtn.SetActive(bTwoButtons);
-        }
+        m_InfoLabel.text = strText;
+        m_CancelBtn.gameObject.SetActive(bTwoButtons);
         Debug.Log(strText);
     }
 
-    void OkEvent()
+    void OkEvent(object obj)
     {
         gameObject.SetActive(false);
         if (m_OkEvent != null)
@@ -55,7 +66,7 @@ public class CueWindow : MonoBehaviour
         }
     }
 
-    void CancelEvent()
+    void CancelEvent(object obj)
     {
         gameObject.SetActive(false);
         if (m_CancelEvent != null)

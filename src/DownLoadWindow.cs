@@ -24,8 +24,7 @@ public class DownLoadWindow : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sends the local resource version (CSAskGameVersion 1888 -> 6001). PostLit is used because
-    /// Post needs SmallLoading, which this scene does not have.
+    /// Sends the local resource version (CSAskGameVersion 1888 -> 6001).
     /// </summary>
     public void AskResInfo() {
         Singleton<UnityHttpHelper>.InStance().Initialize(ServerInfo.GetInit().m_strServer, ServerInfo.GetInit().m_strKeys);
@@ -34,7 +33,7 @@ public class DownLoadWindow : MonoBehaviour {
         info.resource = mResVersion;
         info.version = ServerInfo.GetInit().m_strVersion;
         SetInfo("检查更新...", 0);
-        Singleton<UnityHttpHelper>.InStance().PostLit(info, 5000, resp => {
+        Singleton<UnityHttpHelper>.InStance().Post(info, 5000, resp => {
             int nResult = (int)resp["result"];
             if (nResult != 2)
             {

@@ -492,6 +492,8 @@ public class WenZhuanEvent : MonoBehaviour
 {
     //投资按钮
     public UIButton TouZiBtn;
+    //返回按钮
+    public UIButton BackBtn;
     //现在需要投入
     public UILabel GenLab;
     //剩余次数
@@ -503,6 +505,7 @@ public class WenZhuanEvent : MonoBehaviour
     void Start()
     {
         TouZiBtn.SetUpEvent(TouZiEvent, 0);
+        BackBtn.SetUpEvent(BackEvent, 0);
         Singleton<InvestContentHelper>.InStance().OnAskInvestContent((resp) =>
         {
             int result = (int)resp["result"];

@@ -15,9 +15,11 @@ public class InviteCodeWindow : MonoBehaviour
 	private bool	m_bGetData = false;
 	public GameObject m_Label_GetPrize;
 	public GameObject m_Label_Entry_Tip;
+	public UIButton m_Button_Share;
 	// Use this for initialization
 	void Start()
 	{
+		m_Button_Share.SetUpEvent(shareEvent, 0);
 		m_Label_Info.GetComponent<UILabel>().text = "邀请小伙伴一起来换装，让小伙伴们填写你的邀请码吧~";
 		m_Label_GetPrize.GetComponent<UILabel>().text = "领取奖励";
 		m_Label_Entry_Tip.GetComponent<UILabel>().text = "填写您的小伙伴的邀请码，可以得到10宝石的奖励哦~（自己邀请自己可不行哦> <）";

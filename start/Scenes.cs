@@ -23,6 +23,7 @@ public static class Scenes
         {
             BuildConnection(server, resServer);
             CreateCamera();
+            Create<SmallLoading>("SmallLoading", null, Wire);
             Create<DownLoadWindow>("DownLoadWindow", null, Wire);
         });
         UnityHost.RegisterScene(2, () => Create<LevelLoading>("LevelLoading", null, l =>

@@ -128,10 +128,10 @@ namespace UnityEngine
         }
     }
 
-    // There is no input device.
+    // No input device: the keys held down are those the host holds in UnityHost.KeysHeld.
     public static class Input
     {
-        public static bool GetKey(KeyCode key) { return false; }
+        public static bool GetKey(KeyCode key) { return UnityHost.KeysHeld.Contains(key); }
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { return new Touch(); }
         public static Vector3 mousePosition { get { return Vector3.zero; } }

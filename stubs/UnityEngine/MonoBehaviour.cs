@@ -27,6 +27,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            if (destroyed) throw new System.NullReferenceException("The object of type '" + GetType().Name + "' has been destroyed.");
             if (!go.Live)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");

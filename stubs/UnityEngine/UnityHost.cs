@@ -19,6 +19,8 @@ namespace UnityEngine
         public static SystemLanguage Language = SystemLanguage.ChineseSimplified;
         public static bool QuitRequested { get; internal set; }
         public static int LoadedScene { get; private set; } = -1;
+        // The keys that the start or a test holds down (the device's keys).
+        public static readonly HashSet<KeyCode> KeysHeld = new HashSet<KeyCode>();
 
         internal static double clock;
         internal static int frameCount;
@@ -118,6 +120,7 @@ namespace UnityEngine
             requestedScene = -1;
             sceneOperation = null;
             PlayerPrefs.DeleteAll();
+            KeysHeld.Clear();
             QuitRequested = false;
             LoadedScene = -1;
         }

@@ -33,6 +33,29 @@ public class UpdateTests
         Assert.Contains("UnityException", TestGame.Log.ToString());
     }
 
+    [Fact]
+    public void Job01_StartAndUpdate_CheckThatCannotBeSentIsAskedAgainFromTheCueBox()
+    {
+        TestGame.Boot(login: false);
+        CommonData.bIsUpdate = false;
+        Scenes.Register(TestGame.Server.Url, "127.0.0.1:" + TestGame.Server.Port);
+        UnityHost.LoadScene(1);
+        DownLoadWindow.GetInit().enabled = false;
+        UnityEngine.Object.Destroy(Simple2D.WebClient.GetInstance().gameObject);
+        TestGame.Frames(1);
+        DownLoadWindow.GetInit().enabled = true;
+        TestGame.Frames(2);
+        CueWindow cue = CueWindow.GetInit();
+        Assert.Equal("网络异常,请重新操作!", cue.m_InfoLabel.text);
+        Assert.True(cue.m_CancelBtn.gameObject.activeSelf);
+
+        // With the connection back, OK asks the version again and the update goes on.
+        Scenes.BuildConnection(TestGame.Server.Url, "127.0.0.1:" + TestGame.Server.Port);
+        TestGame.Send(cue.m_OkBtn, "OnClick");
+        TestGame.Run(() => UnityHost.LoadedScene == 2);
+        Assert.False(cue.gameObject.activeSelf);
+    }
+
     /// <summary>Serves the patch, answers the version check with ver and sum, and loads the intro scene.</summary>
     static void StartFromIntro(string ver, string sum, byte[] patch)
     {

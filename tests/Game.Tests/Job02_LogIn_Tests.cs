@@ -45,7 +45,10 @@ public class LogInTests
         Commit(window, "");
         Assert.Equal("名称不能为空哦！", notice.text);
         Commit(window, "Li_ly");
-        Assert.Contains("存在特殊字符【_】", TestGame.Log.ToString());
+        Assert.Equal("存在特殊字符【_】,请重新注册！", CueWindow.GetInit().m_InfoLabel.text);
+        TestGame.Frames(1);
+        TestGame.Send(CueWindow.GetInit().m_OkBtn, "OnClick");
+        Assert.Equal("", window.m_UserNameLabel.GetComponent<UILabel>().text);
         Assert.DoesNotContain("[server] cmd 6003", TestGame.Log.ToString());
         TestGame.Reply(6003, "{}", 8);
         Commit(window, "Lily");

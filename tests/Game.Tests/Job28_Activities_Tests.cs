@@ -43,7 +43,7 @@ public class ActivitiesTests
         TestGame.Answered(8602);
         Assert.Equal(115, Singleton<PlayerHelper>.InStance().GetGem());
         Assert.Equal(("30", "你还有3次机会"), (invest.GenLab.text, invest.TimeLab.text));
-        TestGame.Send(invest, "BackEvent");
+        TestGame.Send(invest.BackBtn, "OnClick");
         Assert.False(window.activeSelf);
 
         // Invite code page: the player's own code; its close button closes the window.
@@ -52,6 +52,8 @@ public class ActivitiesTests
         TestGame.Answered(8603);
         Assert.True(window.activeSelf && invite.gameObject.activeSelf && !invest.gameObject.activeSelf);
         Assert.Equal("您的邀请码：MINA42", invite.m_Label_AinCode.GetComponent<UILabel>().text);
+        TestGame.Send(invite.m_Button_Share, "OnClick");
+        TestGame.Run(() => TestGame.Log.ToString().Contains("取消分享_"));
         GameObject close = TestGame.Widget("Close", invite.gameObject);
         TestGame.Send(close.AddComponent<InviteCodeWindow_Close>(), "OnClick");
         Assert.False(window.activeSelf);

@@ -5,7 +5,7 @@ using Xunit;
 public class ShareTests
 {
     [Fact]
-    public void Job30_ShareBoardExit_CancelledShareAddsNothingBoardOpensExitQuits()
+    public void Job30_ShareBoardExit_CancelledShareAddsNothingBoardOpens()
     {
         TestGame.Boot();
         ScoreWindow score = TestGame.Window<ScoreWindow>();
@@ -18,10 +18,19 @@ public class ShareTests
 
         TestGame.Send(new GameObject("BBS").AddComponent<BBS_Open>(), "OnClick");
         Assert.DoesNotContain("该功能暂未开放", TestGame.Log.ToString());
+        TestGame.NoErrors();
+    }
 
-        ExitGameWindow exit = TestGame.Window<ExitGameWindow>(TestGame.UI.m_ExitGameWindow);
-        TestGame.Frames(1);
-        Assert.Equal("你确定要退出游戏吗？", exit.m_Title_Label.GetComponent<UILabel>().text);
+    [Fact]
+    public void Job30_ShareBoardExit_BackKeyOnTheStartScreenOpensTheExitWindowThatQuits()
+    {
+        TestGame.Boot(login: false);
+        ExitGameWindow exit = TestGame.Attach<ExitGameWindow>(TestGame.UI.m_ExitGameWindow);
+        TestGame.Run(() => Scenes.ShownStartWindow() != null);
+        UnityHost.KeysHeld.Add(KeyCode.Escape);
+        TestGame.Frames(2);
+        UnityHost.KeysHeld.Clear();
+        Assert.Equal("你确定要退出游戏吗？", TestGame.Text(exit.m_Title_Label));
         Assert.False(UnityHost.QuitRequested);
         TestGame.Send(TestGame.Widget("Exit", exit.gameObject).AddComponent<ExitGameWindow_Exit>(), "OnClick");
         Assert.True(UnityHost.QuitRequested);
