@@ -30,7 +30,7 @@ public static class Scenes
         {
             for (int i = 0; i < 3; i++)
             {
-                l.PointSpr.Add(Placeholder<UISprite>("Point" + i, l.gameObject));
+                l.PointSpr.Add(Widget("Point" + i, l.gameObject).GetComponent<UISprite>());
             }
             Wire(l);
         }));
@@ -55,8 +55,7 @@ public static class Scenes
             startWindow = b.m_StartWindow.AddComponent<StartWindow>();
             Wire(startWindow);
             UserNameWindow userName = b.m_UserName.AddComponent<UserNameWindow>();
-            userName.m_TitleLabel = Placeholder<UILabel>("Title", b.m_UserName).gameObject;
-            userName.m_UserNameLabel = Placeholder<UILabel>("UserName", b.m_UserName).gameObject;
+            Wire(userName, true);
         });
         Create<GameData>("GameData", "GameData", null);
         shownFrames = 0;
@@ -101,8 +100,14 @@ public static class Scenes
         {
             go.tag = tag;
         }
+        return Add(go, inspector);
+    }
+
+    /// <summary>Puts the component on the object (or takes the one there), sets its inspector values, then shows it.</summary>
+    public static T Add<T>(GameObject go, Action<T> inspector) where T : MonoBehaviour
+    {
         go.SetActive(false);
-        T component = go.AddComponent<T>();
+        T component = go.GetComponent<T>() ?? go.AddComponent<T>();
         if (inspector != null)
         {
             inspector(component);
@@ -118,34 +123,50 @@ public static class Scenes
         return go.AddComponent<Camera>();
     }
 
-    /// <summary>Gives every empty GameObject or widget field of an inspector a blank placeholder.</summary>
+    /// <summary>Gives every empty GameObject or widget field of an inspector a blank placeholder, GameObjects hidden.</summary>
     public static void Wire(MonoBehaviour owner)
+    {
+        Wire(owner, false);
+    }
+
+    /// <summary>
+    /// Gives every empty GameObject or widget field of an inspector a blank placeholder carrying the
+    /// widgets that the code reads of its fields; GameObject fields are shown or hidden as asked.
+    /// </summary>
+    public static void Wire(MonoBehaviour owner, bool shown)
     {
         foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            if (field.GetValue(owner) != null && !(field.GetValue(owner) is UnityEngine.Object o && !o))
+            object value = field.GetValue(owner);
+            if (value != null && !(value is UnityEngine.Object o && !o))
             {
                 continue;
             }
             if (field.FieldType == typeof(GameObject))
             {
-                GameObject go = new GameObject(field.Name);
-                go.SetActive(false);
-                go.transform.parent = owner.transform;
+                GameObject go = Widget(field.Name, owner.gameObject);
+                go.SetActive(shown);
                 field.SetValue(owner, go);
             }
             else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
             {
-                field.SetValue(owner, typeof(Scenes).GetMethod(nameof(Placeholder)).MakeGenericMethod(field.FieldType)
-                    .Invoke(null, new object[] { field.Name, owner.gameObject }));
+                GameObject go = Widget(field.Name, owner.gameObject);
+                field.SetValue(owner, typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(field.FieldType)
+                    .Invoke(go, null) ?? go.AddComponent(field.FieldType));
             }
         }
     }
 
-    public static T Placeholder<T>(string name, GameObject parent) where T : Component
+    /// <summary>A placeholder scene object with the widgets that the code reads of its fields.</summary>
+    public static GameObject Widget(string name, GameObject parent)
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
-        return go.AddComponent<T>();
+        go.AddComponent<UILabel>();
+        go.AddComponent<UISprite>();
+        go.AddComponent<UITexture>();
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<Animator>();
+        return go;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using GameServerStub;
 using UnityEngine;
 using Xunit;
@@ -120,12 +119,7 @@ public static class TestGame
     /// </summary>
     public static T Window<T>(GameObject go = null) where T : MonoBehaviour
     {
-        go = go ?? new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T window = go.GetComponent<T>() ?? go.AddComponent<T>();
-        Wire(window);
-        go.SetActive(true);
-        return window;
+        return Scenes.Add<T>(go ?? new GameObject(typeof(T).Name), Wire);
     }
 
     /// <summary>A window on its (inactive) Base placeholder, wired, left for the game to open.</summary>
@@ -143,36 +137,12 @@ public static class TestGame
 
     public static void Wire(MonoBehaviour owner)
     {
-        foreach (FieldInfo field in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            object value = field.GetValue(owner);
-            if (value != null && !(value is UnityEngine.Object o && !o))
-            {
-                continue;
-            }
-            if (field.FieldType == typeof(GameObject))
-            {
-                field.SetValue(owner, Widget(field.Name, owner.gameObject));
-            }
-            else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
-            {
-                GameObject go = Widget(field.Name, owner.gameObject);
-                field.SetValue(owner, typeof(GameObject).GetMethod("GetComponent", Type.EmptyTypes).MakeGenericMethod(field.FieldType).Invoke(go, null) ?? go.AddComponent(field.FieldType));
-            }
-        }
+        Scenes.Wire(owner, true);
     }
 
-    /// <summary>A placeholder scene object with the widgets that the code reads of its fields.</summary>
     public static GameObject Widget(string name, GameObject parent)
     {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        go.AddComponent<UILabel>();
-        go.AddComponent<UISprite>();
-        go.AddComponent<UITexture>();
-        go.AddComponent<BoxCollider>();
-        go.AddComponent<Animator>();
-        return go;
+        return Scenes.Widget(name, parent);
     }
 
     /// <summary>A prefab (outside the scene) holding one element script, its fields wired.</summary>
