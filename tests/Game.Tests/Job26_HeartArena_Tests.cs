@@ -15,7 +15,9 @@ public class HeartArenaTests
         prize.m_ElementList.Add(TestGame.Window<OneVsOne_Prize_Element>().gameObject);
         OneVsOne_MatchOK match = TestGame.Attach<OneVsOne_MatchOK>(ui.m_1v1_Match_OK);
         OneVsOne_Play play = TestGame.Attach<OneVsOne_Play>(ui.m_1v1_Play);
-        play.m_Element_List.Add(TestGame.Widget("Step", play.gameObject));
+        OneVsOne_Play_Element step = TestGame.Step(TestGame.Widget("Step", play.gameObject));
+        play.m_Element_List.Add(step.gameObject);
+        TestGame.Attach<ClothingManager>(ui.m_Theme_BG);
         TestGame.Attach<OneVsOne_ReadyToGo>(ui.m_1v1_ReadyToGo);
         OneVsOne_Result result = TestGame.Attach<OneVsOne_Result>(ui.m_1v1_Result);
 
@@ -34,7 +36,10 @@ public class HeartArenaTests
         Assert.Equal("Rival  2连胜", TestGame.Text(match.m_Label_Other));
         TestGame.Run(() => ui.m_1v1_Play.activeSelf);
         Assert.Equal("Party", TestGame.Text(play.m_MissionName_Label));
-        TestGame.Send(play, "SelectOne", 1001);
+        // The step shows the five garments; a tapped one is tried on and picked.
+        Assert.Equal("hair-1", step.m_Button_List[0].GetComponent<UISprite>().spriteName);
+        TestGame.Send(step.m_Button_List[0], "OnClick");
+        Assert.Equal(1001, GameData.m_Avt.nHair_ID);
         Assert.True(play.m_Button_Score.activeSelf);
 
         // Commit; the result is polled until the server has it: a won round pays its gold.
@@ -51,6 +56,7 @@ public class HeartArenaTests
         TestGame.Run(() => !ui.m_1v1_Result.activeSelf);
         Assert.True(ui.m_1v1_Prize.activeSelf);
         Assert.Equal("num-1", prize.m_Win_Obj.GetComponent<UISprite>().spriteName);
+        GameData.m_Avt = new AvtData();
         TestGame.NoErrors();
     }
 

@@ -183,6 +183,17 @@ public static class TestGame
         return prefab;
     }
 
+    /// <summary>A 1v1 step element on go with its five garment buttons, as the scene holds it.</summary>
+    public static OneVsOne_Play_Element Step(GameObject go)
+    {
+        OneVsOne_Play_Element step = go.AddComponent<OneVsOne_Play_Element>();
+        for (int i = 0; i < 5; i++)
+        {
+            step.m_Button_List.Add(Widget("Garment", go).AddComponent<UIButton>());
+        }
+        return step;
+    }
+
     /// <summary>Sends a message as a tap or the game's own sender would, then runs a frame.</summary>
     public static void Send(Component target, string message, object value = null)
     {
