@@ -88,13 +88,17 @@ public class ContestsTests
         Assert.Contains("\"score\":4", TestGame.Log.ToString());
         Assert.Equal("参赛成功", TestGame.Text(tip.m_Label_Info));
 
-        // Theme contest: 5 stars to join (3 are too few), then the outfit is scored on the theme.
+        // Theme contest: 5 stars to join (3 are too few), then two rounds, each dressed from the
+        // theme's garments on the bare girl and scored on the theme; the last commits the total.
         AttireThemeWindow theme = TestGame.Window<AttireThemeWindow>(ui.m_Attire_Theme);
         StarCostWindow cost = TestGame.Attach<StarCostWindow>(ui.m_StarCostWindow);
         ConfirmWindow confirm = TestGame.Attach<ConfirmWindow>(ui.m_ConfirmWindow);
         TestGame.Attach<TransitionWindow>(ui.m_TransitionWindow);
         ThemeScore score = TestGame.Attach<ThemeScore>(ui.m_ThemeScore);
-        TestGame.Reply(3000, "{\"themes\":[1]}");
+        Mission talk = TestGame.Attach<Mission>(ui.m_Mission);
+        TestGame.Attach<ClothingManager>(ui.m_Theme_BG);
+        OneVsOne_Play_Element parts = TestGame.Step(TestGame.Attach<ThemeWindow>(ui.m_Theme_UI).m_Element);
+        TestGame.Reply(3000, "{\"themes\":[1,1]}");
         TestGame.Send(theme, "Theme_Join");
         TestGame.Answered(3000);
         Assert.Contains("5 个星星素材", TestGame.Text(cost.m_Info_Label));
@@ -103,10 +107,25 @@ public class ContestsTests
         Singleton<MaterialDepotHelper>.InStance().AddMaterial(76, 2);
         TestGame.Send(cost, "Cost_Confirm");
         Assert.Equal(0, Singleton<MaterialDepotHelper>.InStance().FindMaterial(76).num);
-        Assert.True(ui.m_Mission.activeSelf);
-        Submit(EUI_Type.Theme);
-        TestGame.Run(() => ui.m_ThemeScore.activeSelf);
-        Assert.Equal(("80", "Spring party"), (TestGame.Text(score.m_ScoreLabel), TestGame.Text(score.m_NameLabel)));
+        TestGame.Reply(3002, "{}");
+        foreach (int pick in new[] { 0, 1 })
+        {
+            foreach (string line in new[] { "Welcome to the shop!", "Let us dress up." })
+            {
+                TestGame.Run(() => TestGame.Text(talk.m_DialogBox) == line);
+                TestGame.Send(talk, "TalkNext");
+            }
+            Assert.Equal(("hair-1", false), (parts.m_Button_List[0].GetComponent<UISprite>().spriteName, parts.m_Button_List[2].gameObject.activeSelf));
+            TestGame.Send(parts.m_Button_List[pick], "OnClick");
+            TestGame.Send(parts.m_Button_List[pick], "OnClick");
+            Submit(EUI_Type.Theme);
+            TestGame.Run(() => ui.m_ThemeScore.activeSelf);
+            TestGame.Send(score, "Close");
+        }
+        Assert.Equal(("30", "Spring party"), (TestGame.Text(score.m_ScoreLabel), TestGame.Text(score.m_NameLabel)));
+        TestGame.Answered(3002);
+        Assert.Equal(80, (int)ProtocolTests.Sent(3002)["paras"]["score"]);
+        Assert.True(ui.m_WorldMapWindow.activeSelf);
 
         // Rankings: theme contest, today's show-off, last week's styling contest.
         ui.m_Theme_Taxis.AddComponent<ScoreTaxisWindow>().m_Element_Prefab = TestGame.Prefab<ScoreTaxis_Element>();
