@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UILabel: holds the text set on it.
+// Stand-in for NGUI's UILabel: holds the text set on it (empty until set, as NGUI's).
 public class UILabel : UIWidget
 {
-    public string text;
+    public string text = string.Empty;
 }
