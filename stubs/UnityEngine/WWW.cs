@@ -68,13 +68,14 @@ namespace UnityEngine
         public string text { get { return data == null ? "" : System.Text.Encoding.UTF8.GetString(data); } }
         public byte[] bytes { get { return data; } }
 
-        // The bundle's art is not rebuilt: a loaded bundle holds a blank placeholder named after the file.
+        // The bundle's art is not rebuilt: a loaded bundle holds a blank placeholder named after the file,
+        // or, when the file holds text (bytes and no NUL), a TextAsset of that text.
         public AssetBundle assetBundle
         {
             get
             {
                 if (!finished || err != null) return null;
-                if (bundle == null) bundle = new AssetBundle(Path.GetFileNameWithoutExtension(url));
+                if (bundle == null) bundle = new AssetBundle(Path.GetFileNameWithoutExtension(url), data.Length > 0 && Array.IndexOf(data, (byte)0) < 0 ? text : null);
                 return bundle;
             }
         }
@@ -84,12 +85,12 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        readonly GameObject asset;
+        readonly Object asset;
 
-        internal AssetBundle(string name)
+        internal AssetBundle(string name, string text)
         {
             this.name = name;
-            asset = GameObject.NewArt(name);
+            asset = text != null ? new TextAsset(text) : GameObject.NewArt(name);
         }
 
         public Object mainAsset { get { return asset; } }

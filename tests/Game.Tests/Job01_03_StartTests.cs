@@ -16,4 +16,15 @@ public class StartTests
             Assert.Contains("[server] cmd " + cmd + " -> err 2", TestGame.Log.ToString());
         }
     }
+
+    [Fact]
+    public void Job03_PowerRecover_EachIntervalAddsTheGrantedPower()
+    {
+        TestGame.Boot();
+        TestGame.Reply(6005, "{\"power\":3}");
+        TestGame.Answered(6005);
+        Assert.True(Time.time >= Common.nPowerRecoverTime);
+        Assert.Contains("\"power\":50,\"op\":6005", TestGame.Log.ToString());
+        Assert.Equal(53, Singleton<PlayerHelper>.InStance().GetPower());
+    }
 }

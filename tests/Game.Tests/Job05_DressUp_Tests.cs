@@ -87,4 +87,22 @@ public class DressUpTests
         Assert.True(ui.m_AinShop.activeSelf);
         Assert.DoesNotContain("Exception", TestGame.Log.ToString());
     }
+
+    [Fact]
+    public void Job05_DressUp_OffsetFilePlacesTheGarment()
+    {
+        TestGame.Boot();
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "prefab-up-dress-1.unity3d"), "");
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "OffsetFile.unity3d"), "up-dress-1.png,0,0,300,400\n");
+        // GameData loads the offset file as the game scene starts, after the patch has brought it.
+        TestGame.Send(GameData.GetInit(), "Awake");
+        TestGame.Run(() => GameData.GetInit().GetClothingOffset("up-dress-1.png").nWidth == 300);
+        TestGame.UI.m_Girl.AddComponent<ClothingGetRes>();
+        ClothingManager girl = TestGame.Window<ClothingManager>(TestGame.UI.m_Girl);
+        TestGame.Send(girl, "Reset", new AvtData());
+        TestGame.Send(girl, "ChangeClothing", 2001);
+        TestGame.Run(() => Shows(girl.m_PosObj, "prefab-up-dress-1"));
+        UITexture dress = girl.m_PosObj.GetComponentsInChildren<UITexture>().First(t => t.gameObject.name.StartsWith("prefab-up-dress-1"));
+        Assert.Equal(new[] { 300, 400 }, new[] { dress.width, dress.height });
+    }
 }

@@ -109,6 +109,23 @@ public class Job15MissionTests
     }
 
     [Fact]
+    public void Job15_Missions_PassingTheLastMissionOfTheMapKeepsItsPointsOpen()
+    {
+        TestGame.Boot();
+        Base ui = TestGame.UI;
+        ScoreWindow score = TestGame.Attach<ScoreWindow>(ui.m_MissionScore);
+        GameData.ModifyAvtInfo(AttireTle.EAvtPart.DRESS, 7001);
+        Singleton<PlayerHelper>.InStance().mPoint = 3;
+        TestGame.Reply(6402, "{\"power\":46,\"gift\":[],\"prize\":[]}");
+        ui.m_MissionScore.SetActive(true);
+        TestGame.Send(score, "CommitMission");
+        TestGame.Answered(6402);
+        Assert.Equal(9000, Singleton<PlayerMissionHelper>.InStance().FindMapMissionStatus(3).score);
+        Assert.Equal(3u, Singleton<PlayerHelper>.InStance().nMaxActivePoint);
+        TestGame.NoErrors();
+    }
+
+    [Fact]
     public void Job15_Missions_CatQuoteDrawsEveryQuoteOfTheGrade()
     {
         TestGame.Boot();

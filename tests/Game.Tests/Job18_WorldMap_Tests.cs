@@ -41,9 +41,9 @@ public class Job18WorldMapTests
         Assert.Equal("1.Mission 1", TestGame.Text(map.m_MissionName_Label));
 
         // Map 2, unlocked, begins with a map-switch point; its level comes from the downloaded bundle.
-        Singleton<MapHelper>.InStance().mMapTleCollection.Add(2, new MissionMap { nID = 2, strName = "Map 2", nPassA = 1, nFirstPoint = 4, isActive = 1 });
-        Singleton<MapHelper>.InStance().mMapPointsCollection.Add(4, new MissionPoint { nID = 4, nMap = 2 });
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "level-2.unity3d"), "bundle");
+        Singleton<MapHelper>.InStance().mMapTleCollection.Add(2, new MissionMap { nID = 2, strName = "Map 2", nPassA = 1, nFirstPoint = 5, isActive = 1 });
+        Singleton<MapHelper>.InStance().mMapPointsCollection.Add(5, new MissionPoint { nID = 5, nMap = 2 });
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "level-2.unity3d"), "");
         TestGame.Attach<MapSwitchWindow>(ui.m_MapSwitchWindow);
         MissionMapWindow missionMap = TestGame.Attach<MissionMapWindow>(ui.m_MissionMapWindow);
         MapSwitch_Element[] maps = new MapSwitch_Element[2];
