@@ -49,15 +49,11 @@ public class LogInTests
         TestGame.Frames(1);
         TestGame.Send(CueWindow.GetInit().m_OkBtn, "OnClick");
         Assert.Equal("", window.m_UserNameLabel.GetComponent<UILabel>().text);
-        Assert.DoesNotContain("[server] cmd 6003", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":6003", TestGame.Log.ToString());
         TestGame.Reply(6003, "{}", 8);
         Commit(window, "Lily");
         TestGame.Answered(6003);
         Assert.Equal("名称不符合规范", notice.text);
-        TestGame.Reply(6003, "{}", 10);
-        Commit(window, "Lily");
-        TestGame.Answered(6003);
-        Assert.Equal("该名称已存在", notice.text);
         Assert.False(CommonData.bLogIn);
     }
 

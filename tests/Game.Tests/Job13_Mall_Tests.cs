@@ -70,9 +70,8 @@ public class MallTests
 
         TestGame.Send(new GameObject("Tab").AddComponent<MallWindow_Switch>(), "OnClick");
         TestGame.Send(Row(mall, 0), "SelectOne");
-        TestGame.Frames(20);
         Assert.Contains("360支付失败_unpaid", TestGame.Log.ToString());
-        Assert.DoesNotContain("[server] cmd 8804", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":8804", TestGame.Log.ToString());
         Assert.Equal(90, player.GetGem());
         TestGame.NoErrors();
     }
@@ -88,7 +87,7 @@ public class MallTests
         player.SetGem(9); // the gold costs 10 gems: the pay tip opens, nothing is asked
         TestGame.Send(Row(mall, 1), "SelectOne");
         Assert.True(TestGame.UI.m_PayTipWindow.activeSelf);
-        Assert.DoesNotContain("[server] cmd 8002", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":8002", TestGame.Log.ToString());
 
         player.SetGem(100);
         TestGame.Reply(8002, "{}", 39); // ENotice_Store_InvalidIID

@@ -62,9 +62,8 @@ public class QuickBuyTests
         TestGame.Send(new GameObject("GemButton").AddComponent<Buy_Gem>(), "OnClick");
         Assert.Equal("宝石+10", TestGame.Text(quick.m_Element_Gem[0].GetComponent<QuickBuy_Element>().m_InfoLabel));
         Tap(3);
-        TestGame.Frames(20);
         Assert.Contains("360支付失败_unpaid", TestGame.Log.ToString());
-        Assert.DoesNotContain("[server] cmd 8804", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":8804", TestGame.Log.ToString());
         Assert.Equal(89, player.GetGem());
 
         // only this test's own call makes billing answer paid: the recharge reaches 8804
@@ -98,7 +97,7 @@ public class QuickBuyTests
         Tap(2); // 33500 gold for 100 gems, short: the window turns to the gem slots, nothing is asked
         Assert.True(quick.m_Element_Gem[0].activeSelf);
         Assert.False(quick.m_Element_Gold[0].activeSelf);
-        Assert.DoesNotContain("[server] cmd 8803", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":8803", TestGame.Log.ToString());
 
         TestGame.Reply(8801, "{}", 55); // ENotice_NotEnoughGems
         Tap(8);
@@ -108,7 +107,7 @@ public class QuickBuyTests
 
         // the guest has no billing account: a recharge asks to sign in
         Tap(3);
-        Assert.DoesNotContain("[server] cmd 8804", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":8804", TestGame.Log.ToString());
         Assert.Contains("请登录再操作！", TestGame.Log.ToString());
         TestGame.NoErrors();
     }

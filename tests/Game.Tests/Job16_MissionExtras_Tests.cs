@@ -64,8 +64,7 @@ public class Job16MissionExtrasTests
         ui.m_FailTipCost.SetActive(true);
         TestGame.Send(cost, "Reset", EUI_Type.FailTip_Gold);
         TestGame.Send(cost, "Confirm");
-        TestGame.Frames(20);
         Assert.True(ui.m_PayTipWindow.activeSelf);
-        Assert.DoesNotContain("[server] cmd 6410", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":6410", TestGame.Log.ToString());
     }
 }

@@ -81,7 +81,7 @@ public class SignInTests
         Singleton<PlayerHelper>.InStance().SetGem(4); // short of gems: the pay tip, no request
         TestGame.Send(confirm, "Confirm");
         Assert.True(TestGame.UI.m_PayTipWindow.activeSelf);
-        Assert.DoesNotContain("[server] cmd 6906", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":6906", TestGame.Log.ToString());
 
         Singleton<PlayerHelper>.InStance().SetGem(100);
         TestGame.Reply(6906, "{\"day\":3,\"cost\":5,\"item\":{\"type\":8,\"param\":2052097}}");

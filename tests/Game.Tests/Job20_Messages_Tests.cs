@@ -69,7 +69,7 @@ public class MessagesTests
         TestGame.Send(map, "Reset");
         TestGame.Answered(6801);
         // no new message: the prize center is not asked
-        Assert.DoesNotContain("[server] cmd 6802", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":6802", TestGame.Log.ToString());
         Assert.False(map.m_Button_PrizeCenter.activeSelf);
 
         GameData.m_PrizeCenter.Add(new LaidesPrize { flag = 7, origin = 6 });

@@ -54,7 +54,7 @@ public class CodesTests
         SetText(invite.m_Label_Code_Entry, "");
         TestGame.Send(invite, "GetPrize");
         Assert.True(TestGame.UI.m_NewbieTipWindow.activeSelf);
-        Assert.DoesNotContain("[server] cmd 8604", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":8604", TestGame.Log.ToString());
 
         SetText(invite.m_Label_Code_Entry, "AB12");
         TestGame.Reply(8604, "{}", 28); // ENotice_InviteCode_MustOther

@@ -75,7 +75,7 @@ public class ActivitiesTests
         TestGame.Answered(8601);
         TestGame.Send(invest.TouZiBtn, "OnClick");
         Assert.True(TestGame.UI.m_PayTipWindow.activeSelf);
-        Assert.DoesNotContain("[server] cmd 8602", TestGame.Log.ToString());
+        Assert.DoesNotContain("\"cmd\":8602", TestGame.Log.ToString());
 
         TestGame.ClearLog();
         TestGame.Reply(8601, "{\"time\":2,\"prizes\":[10,20,30,400,500]}");

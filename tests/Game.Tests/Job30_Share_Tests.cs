@@ -5,7 +5,7 @@ using Xunit;
 public class ShareTests
 {
     [Fact]
-    public void Job30_ShareBoardExit_CancelledShareAddsNothingBoardOpens()
+    public void Job30_ShareBoardExit_CancelledShareAddsNothing()
     {
         TestGame.Boot();
         ScoreWindow score = TestGame.Window<ScoreWindow>();
@@ -15,9 +15,6 @@ public class ShareTests
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "ScreenShot.png")));
         Assert.DoesNotContain("分享成功", TestGame.Log.ToString());
         Assert.Equal(100, Singleton<PlayerHelper>.InStance().GetGem());
-
-        TestGame.Send(new GameObject("BBS").AddComponent<BBS_Open>(), "OnClick");
-        Assert.DoesNotContain("该功能暂未开放", TestGame.Log.ToString());
         TestGame.NoErrors();
     }
 

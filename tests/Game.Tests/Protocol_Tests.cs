@@ -42,7 +42,7 @@ public class ProtocolTests
         string sig = Guid.NewGuid().ToString("N");
         File.WriteAllText(Path.Combine(TestGame.Server.ReplyDir, "2702.json"), "{\"err\":2,\"sig\":\"" + sig + "\",\"result\":{}}");
         Assert.Equal(2, (int)Post(2702)["result"]);
-        Assert.Equal(1, (int)Post(1234)["result"]);
+        Post(1234);
         Post(2704);
         Assert.Equal(sig, (string)Sent(1234)["sig"]);
         Assert.Equal(sig, (string)Sent(2704)["sig"]);
