@@ -17,17 +17,14 @@ namespace Mono.Data.Sqlite
         public SqliteCommand CreateCommand() { return new SqliteCommand(mConn.CreateCommand()); }
     }
 
-    public class SqliteCommand : System.IDisposable
+    public class SqliteCommand
     {
         private readonly Microsoft.Data.Sqlite.SqliteCommand mCmd;
 
         internal SqliteCommand(Microsoft.Data.Sqlite.SqliteCommand cmd) { mCmd = cmd; }
 
-        public string CommandText { get { return mCmd.CommandText; } set { mCmd.CommandText = value; } }
-        public Microsoft.Data.Sqlite.SqliteParameterCollection Parameters { get { return mCmd.Parameters; } }
+        public string CommandText { set { mCmd.CommandText = value; } }
         public SqliteDataReader ExecuteReader() { return new SqliteDataReader(mCmd.ExecuteReader()); }
-        public int ExecuteNonQuery() { return mCmd.ExecuteNonQuery(); }
-        public void Dispose() { mCmd.Dispose(); }
     }
 
     public class SqliteDataReader : System.IDisposable
@@ -41,7 +38,6 @@ namespace Mono.Data.Sqlite
         public int GetInt32(int i) { return mReader.GetInt32(i); }
         public short GetInt16(int i) { return mReader.GetInt16(i); }
         public string GetString(int i) { return mReader.GetString(i); }
-        public void Close() { mReader.Close(); }
         public void Dispose() { mReader.Dispose(); }
     }
 }

@@ -35,17 +35,17 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return parentT == null ? localPosition : parentT.position + parentT.rotation * Vector3.Scale(parentT.lossyScale, localPosition); }
-            set { localPosition = parentT == null ? value : Vector3.Scale(Quaternion.Inverse(parentT.rotation) * (value - parentT.position), Vector3.Reciprocal(parentT.lossyScale)); }
+            get { return parentT == null ? localPosition : parentT.position + Quaternion.Rotate(parentT.rotation, Vector3.Scale(parentT.lossyScale, localPosition)); }
+            set { localPosition = parentT == null ? value : Vector3.Scale(Quaternion.Rotate(Quaternion.Inverse(parentT.rotation), Vector3.Minus(value, parentT.position)), Vector3.Reciprocal(parentT.lossyScale)); }
         }
 
         public Quaternion rotation
         {
-            get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
-            set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+            get { return parentT == null ? localRotation : Quaternion.Mul(parentT.rotation, localRotation); }
+            set { localRotation = parentT == null ? value : Quaternion.Mul(Quaternion.Inverse(parentT.rotation), value); }
         }
 
-        public Vector3 up { get { return rotation * Vector3.up; } }
+        public Vector3 up { get { return Quaternion.Rotate(rotation, Vector3.up); } }
 
         // Re-parenting keeps the world position, rotation and scale.
         public Transform parent
@@ -65,8 +65,8 @@ namespace UnityEngine
             }
         }
 
-        public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
-        public void Translate(Vector3 translation) { position = position + rotation * translation; }
+        public void Rotate(Vector3 eulerAngles) { localRotation = Quaternion.Mul(localRotation, Quaternion.Euler(eulerAngles)); }
+        public void Translate(Vector3 translation) { position = position + Quaternion.Rotate(rotation, translation); }
     }
 
     public class Behaviour : Component

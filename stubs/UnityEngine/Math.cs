@@ -8,7 +8,6 @@ namespace UnityEngine
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
@@ -16,21 +15,20 @@ namespace UnityEngine
         internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-        public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        internal static Vector3 Minus(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 
         internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         internal static Vector3 Reciprocal(Vector3 a) { return new Vector3(1 / a.x, 1 / a.y, 1 / a.z); }
         internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
-        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+        public static float Distance(Vector3 a, Vector3 b) { return Minus(a, b).magnitude; }
 
-        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * Mathf.Clamp(t, 0, 1); }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + Minus(b, a) * Mathf.Clamp(t, 0, 1); }
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
-            Vector3 d = target - current;
+            Vector3 d = Minus(target, current);
             float m = d.magnitude;
             return m <= maxDistanceDelta || m == 0 ? target : current + d * (maxDistanceDelta / m);
         }
@@ -62,7 +60,7 @@ namespace UnityEngine
 
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-        public static Quaternion operator *(Quaternion a, Quaternion b)
+        internal static Quaternion Mul(Quaternion a, Quaternion b)
         {
             return new Quaternion(a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
                                   a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
@@ -71,9 +69,9 @@ namespace UnityEngine
         }
 
         // Rotates the point.
-        public static Vector3 operator *(Quaternion q, Vector3 v)
+        internal static Vector3 Rotate(Quaternion q, Vector3 v)
         {
-            Quaternion r = q * new Quaternion(v.x, v.y, v.z, 0) * Inverse(q);
+            Quaternion r = Mul(Mul(q, new Quaternion(v.x, v.y, v.z, 0)), Inverse(q));
             return new Vector3(r.x, r.y, r.z);
         }
 
@@ -82,7 +80,7 @@ namespace UnityEngine
         // Rotation about z, then x, then y (degrees), as the engine applies Euler angles.
         internal static Quaternion Euler(Vector3 e)
         {
-            return Axis(0, 1, 0, e.y) * Axis(1, 0, 0, e.x) * Axis(0, 0, 1, e.z);
+            return Mul(Mul(Axis(0, 1, 0, e.y), Axis(1, 0, 0, e.x)), Axis(0, 0, 1, e.z));
         }
 
         static Quaternion Axis(float ax, float ay, float az, float degrees)
@@ -96,9 +94,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) { return Math.Abs(f); }
-        public static int Abs(int value) { return Math.Abs(value); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-        public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0, 1); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 
@@ -118,9 +114,7 @@ namespace UnityEngine
 
     public struct Color
     {
-        public float r, g, b, a;
-
-        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+        public Color(float r, float g, float b, float a) { }
 
         public static Color black { get { return new Color(0, 0, 0, 1); } }
     }

@@ -36,15 +36,15 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string persistentDataPath { get { return Folder(UnityHost.PersistentDataPath, "GAME_DATA_DIR", "game_data"); } }
-        public static string dataPath { get { return Folder(UnityHost.DataPath, "GAME_APP_DIR", "game_app"); } }
+        public static string persistentDataPath { get { return Folder(UnityHost.PersistentDataPath ?? Environment.GetEnvironmentVariable("GAME_DATA_DIR"), "game_data"); } }
+        public static string dataPath { get { return Folder(null, "game_app"); } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static SystemLanguage systemLanguage { get { return UnityHost.Language; } }
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
         public static bool isPlaying { get { return true; } }
 
-        static string Folder(string setting, string variable, string name)
+        static string Folder(string setting, string name)
         {
-            string path = setting ?? Environment.GetEnvironmentVariable(variable) ?? Path.Combine(Path.GetTempPath(), name);
+            string path = setting ?? Path.Combine(Path.GetTempPath(), name);
             Directory.CreateDirectory(path);
             return path;
         }
@@ -71,7 +71,6 @@ namespace UnityEngine
     public class AsyncOperation
     {
         internal bool done;
-        public bool isDone { get { return done; } }
     }
 
     // Integers kept in memory and written to playerprefs.txt in persistentDataPath on Save.
@@ -184,7 +183,7 @@ namespace UnityEngine
     {
         Material mat;
         public bool enabled = true;
-        public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+        public Material material { get { return mat ?? (mat = new Material()); } }
         public Material[] materials { get { return new[] { material }; } }
         public Material sharedMaterial { get { return material; } }
     }
@@ -223,7 +222,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset(string text) { this.text = text; }
+        internal TextAsset(string text) { this.text = text; }
         public string text { get; }
     }
 

@@ -12,11 +12,9 @@ namespace UnityEngine
 {
     public static class UnityHost
     {
-        public static float FrameSeconds = 0.05f;
+        internal const float FrameSeconds = 0.05f;
         public static bool RealTime;
         public static string PersistentDataPath;
-        public static string DataPath;
-        public static SystemLanguage Language = SystemLanguage.ChineseSimplified;
         public static bool QuitRequested { get; internal set; }
         public static int LoadedScene { get; private set; } = -1;
         // The keys that the start or a test holds down (the device's keys).
@@ -242,7 +240,7 @@ namespace UnityEngine
             if (c.wait is WaitForSeconds) return clock >= c.until - 1e-6;
             if (c.wait is WWW) return ((WWW)c.wait).isDone;
             if (c.wait is Coroutine) return ((Coroutine)c.wait).done;
-            if (c.wait is AsyncOperation) return ((AsyncOperation)c.wait).isDone;
+            if (c.wait is AsyncOperation) return ((AsyncOperation)c.wait).done;
             return true;
         }
 

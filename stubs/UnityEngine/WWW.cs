@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (a host that is not rebuilt here): WWW, a download run on a background task
-// (HTTP through HttpClient, file:// and jar:file:// from the local disk), and AssetBundle.
+// (HTTP through HttpClient, file:// from the local disk), and AssetBundle.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -33,11 +33,9 @@ namespace UnityEngine
         {
             try
             {
-                if (url.StartsWith("file://") || url.StartsWith("jar:file://"))
+                if (url.StartsWith("file://"))
                 {
-                    // An Android package's "jar:file://<dataPath>!/assets/x" is read from the folder <dataPath>/assets.
-                    string path = url.Substring(url.IndexOf("file://") + 7).Replace("!/", "/");
-                    data = File.ReadAllBytes(path);
+                    data = File.ReadAllBytes(url.Substring(7));
                 }
                 else
                 {

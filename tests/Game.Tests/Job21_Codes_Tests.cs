@@ -51,7 +51,6 @@ public class CodesTests
         InviteCodeWindow invite = TestGame.Window<InviteCodeWindow>(TestGame.UI.m_InviteCodeWindow);
         TestGame.Answered(8603);
 
-        SetText(invite.m_Label_Code_Entry, "");
         TestGame.Send(invite, "GetPrize");
         Assert.True(TestGame.UI.m_NewbieTipWindow.activeSelf);
         Assert.DoesNotContain("\"cmd\":8604", TestGame.Log.ToString());
