@@ -45,6 +45,7 @@ public static class TestGame
         seen = 0;
         CommonData.bLogIn = false;
         CommonData.bIsUpdate = true;
+        GameData.m_Avt = new AvtData();
         Scenes.BuildConnection(Server.Url, "127.0.0.1:" + Server.Port);
         Scenes.BuildGameScene();
         if (login)
