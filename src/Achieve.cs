@@ -222,8 +222,8 @@ public class Achieve
             case ELadiesCensusIndx.ECENSUSINDX_CLOTHDEPOT_OWNACCESS:           //【服装库】拥有XX配饰
                 {
                     AttireTle tle = Singleton<AttireTleHelper>.InStance().FindAttireTle(param);
-                    // Accessories span eight slots, but only the slot of this item is counted, not
-                    // all of them together.
+                    // Accessories span eight slots, and active items in all of them are counted
+                    // together.
                     if (tle.nPart == (int)AttireTle.EAvtPart.HEADDRESS
                      || tle.nPart == (int)AttireTle.EAvtPart.EARRINGS
                      || tle.nPart == (int)AttireTle.EAvtPart.NECKLACE
@@ -233,11 +233,21 @@ public class Achieve
                      || tle.nPart == (int)AttireTle.EAvtPart.SPECIAL
                      || tle.nPart == (int)AttireTle.EAvtPart.BAG)
                     {
-                        AttireInst[] attires = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot((AttireTle.EAvtPart)tle.nPart);
-
-                        if (attires != null)
+                        AttireTle.EAvtPart[] parts =
                         {
-                            int cnt = 0;
+                            AttireTle.EAvtPart.HEADDRESS, AttireTle.EAvtPart.EARRINGS,
+                            AttireTle.EAvtPart.NECKLACE, AttireTle.EAvtPart.BRACELET,
+                            AttireTle.EAvtPart.WAISTDEC, AttireTle.EAvtPart.ANKLET,
+                            AttireTle.EAvtPart.SPECIAL, AttireTle.EAvtPart.BAG
+                        };
+
+                        int cnt = 0;
+
+                        for (int p = 0; p < parts.Length; p++)
+                        {
+                            AttireInst[] attires = Singleton<AttrireDepotHelper>.InStance().FindAttireTypeDepot(parts[p]);
+
+                            if (attires == null) continue;
 
                             for (int i = 0; i < attires.Length; i++)
                             {
@@ -245,9 +255,9 @@ public class Achieve
 
                                 cnt++;
                             }
-
-                            nProgress = cnt;
                         }
+
+                        nProgress = cnt;
                     }
 
                     break;
