@@ -86,7 +86,7 @@ public class BeautyWindow : MonoBehaviour {
         m_Mouth_NameList.Clear();
         m_Tattoo_NameList.Clear();
 
-        // Only 3 decoration names are added, so decorations 4 to 9 are never listed.
+        // Each category gets 9 names.
         string strName = string.Format("眼睛1");
         string strName1 = string.Format("眼睛2");
         string strName2 = string.Format("眼睛3");
@@ -137,6 +137,12 @@ public class BeautyWindow : MonoBehaviour {
         m_Tattoo_NameList.Add(strName18);
         m_Tattoo_NameList.Add(strName19);
         m_Tattoo_NameList.Add(strName20);
+        m_Tattoo_NameList.Add(strName21);
+        m_Tattoo_NameList.Add(strName22);
+        m_Tattoo_NameList.Add(strName23);
+        m_Tattoo_NameList.Add(strName24);
+        m_Tattoo_NameList.Add(strName25);
+        m_Tattoo_NameList.Add(strName26);
     }
 
     private void SetSelectFlag(int nIndex) {
@@ -223,7 +229,7 @@ public class BeautyWindow : MonoBehaviour {
             }
         }
 
-        // This is a ceiling division. For example, 9 eyes give 2 pages and 3 decorations give 1.
+        // This is a ceiling division. For example, 9 eyes give 2 pages and 3 items give 1.
         if (pList.Count % m_nElementNumPerPage == 0)
         {
             m_nMaxPageNum = pList.Count / m_nElementNumPerPage;

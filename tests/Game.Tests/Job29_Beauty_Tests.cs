@@ -31,8 +31,8 @@ public class BeautyTests
         tab.m_nType = 2;
         TestGame.Send(tab, "OnClick");
         Beauty_Element[] tattoos = salon.m_PosObj.GetComponentsInChildren<Beauty_Element>();
-        Assert.Equal(3, tattoos.Length);
-        Assert.Equal("1/1", TestGame.Text(salon.m_PageLabel));
+        Assert.Equal(9, tattoos.Length);
+        Assert.Equal("1/2", TestGame.Text(salon.m_PageLabel));
         Assert.Equal("tattoo-2", tattoos[2].m_IconObj.GetComponent<UISprite>().spriteName);
         TestGame.Send(tattoos[2], "SelectOne");
         Assert.Equal(2, Singleton<PlayerHelper>.InStance().mAdorn);
