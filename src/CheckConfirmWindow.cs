@@ -16,8 +16,8 @@ public class CheckConfirmWindow : MonoBehaviour
     private int m_nGem = 20;
 
     /// <summary>
-    /// A null lookup blanks the icon and label. m_Data then stays null, and Confirm reads its
-    /// nItemID.
+    /// A null lookup blanks the icon and label. m_Data then stays null, and Confirm sends
+    /// nothing.
     /// </summary>
     void Reset(int nID)
     {
@@ -74,7 +74,11 @@ public class CheckConfirmWindow : MonoBehaviour
 
     void Confirm()
     {
-        
+        if (null == m_Data)
+        {
+            return;
+        }
+
         GameObject ui = GameObject.FindWithTag("UI");
 
         // The request is asynchronous. The windows below switch at once, and the reply opens the
