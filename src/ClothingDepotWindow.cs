@@ -47,6 +47,7 @@ public class ClothingDepotWindow : MonoBehaviour {
 		float frameTop = m_ftFrameTop * 0.001041667f;
 		int nIndex = 0;
 		m_PosObj.transform.position = new Vector3(m_ftLeft * 0.001041667f, m_ftTop * 0.001041667f, 0.0f);
+		m_vDestPos = m_PosObj.transform.position;
 		for( int i = 0; i < m_nElementNum; i++)
 		{
 			// Slot column is nIndex%4 and row nIndex/4; each page starts 1.1250004 world units to
