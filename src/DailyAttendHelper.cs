@@ -37,8 +37,8 @@ public class DailyAttendHelper : Singleton<DailyAttendHelper>
                 mHasAttendToday = (int)resp["sign"];
                 DailyAttendPrize item = null;
 
-                // Prizes are appended, not replaced, so each repeated info request adds the list
-                // again.
+                // Prizes are replaced on each info request.
+                mAttendCtx.Clear();
                 for (int i=0; i<resp["prizes"].Count; ++i )
                 {
                     item = new DailyAttendPrize();
