@@ -474,6 +474,7 @@ public class DepotWindow : MonoBehaviour {
 			// example after a purchase shrinks a filtered list.
 			if(m_nCurPageNum > m_nMaxPageNum)
 			{
+				m_vDestPos.x += (m_nCurPageNum - m_nMaxPageNum) * 1.1250004F;
 				m_nCurPageNum = m_nMaxPageNum;
 			}
 		}
@@ -715,6 +716,8 @@ public class DepotWindow : MonoBehaviour {
 	private void RefreshSalePrize()
 	{
 		AttireInst tempAttireInst = Singleton<AttrireDepotHelper>.InStance().FindAttireInstByID(m_CurAttire.nItemID);
+		int nPrizeFlag = (tempAttireInst != null) ? tempAttireInst.nPrize : 0;
+		int nSaledNum = (tempAttireInst != null) ? tempAttireInst.nHasSaledNum : 0;
 		
 		bool bShowPrize = true;
 		string strPrize = string.Empty;
@@ -723,9 +726,9 @@ public class DepotWindow : MonoBehaviour {
 		case EAttireAchieveRw.EAAR_TYPE_MONEY:
 			{
 				strPrize += string.Format("{0}金币,", m_CurAttire.nAchieveRwNum);
-				if(tempAttireInst.nPrize == 0)
+				if(nPrizeFlag == 0)
 				{
-					strPrize += string.Format("完成度:{0}/{1}", tempAttireInst.nHasSaledNum, m_CurAttire.nAchieve);
+					strPrize += string.Format("完成度:{0}/{1}", nSaledNum, m_CurAttire.nAchieve);
 				}
 				else
 				{
@@ -736,9 +739,9 @@ public class DepotWindow : MonoBehaviour {
 		case EAttireAchieveRw.EAAR_TYPE_GEM:
 			{
 				strPrize += string.Format("{0}宝石,", m_CurAttire.nAchieveRwNum);
-				if(tempAttireInst.nPrize == 0)
+				if(nPrizeFlag == 0)
 				{
-					strPrize += string.Format("完成度:{0}/{1}", tempAttireInst.nHasSaledNum, m_CurAttire.nAchieve);
+					strPrize += string.Format("完成度:{0}/{1}", nSaledNum, m_CurAttire.nAchieve);
 				}
 				else
 				{
@@ -749,9 +752,9 @@ public class DepotWindow : MonoBehaviour {
 		case EAttireAchieveRw.EAAR_TYPE_POWERMAX:
 			{
 				strPrize += string.Format("体力上限+{0},", m_CurAttire.nAchieveRwNum);
-				if(tempAttireInst.nPrize == 0)
+				if(nPrizeFlag == 0)
 				{
-					strPrize += string.Format("完成度:{0}/{1}", tempAttireInst.nHasSaledNum, m_CurAttire.nAchieve);
+					strPrize += string.Format("完成度:{0}/{1}", nSaledNum, m_CurAttire.nAchieve);
 				}
 				else
 				{
@@ -771,7 +774,7 @@ public class DepotWindow : MonoBehaviour {
 		m_Button_GetPrize.GetComponent<BoxCollider>().enabled = false;
 		// Claiming is enabled only for a known reward type, once the sold count has reached
 		// nAchieve and while nPrize is still 0.
-		if(bShowPrize && tempAttireInst.nHasSaledNum >= m_CurAttire.nAchieve 
+		if(bShowPrize && tempAttireInst != null && tempAttireInst.nHasSaledNum >= m_CurAttire.nAchieve 
 				&& tempAttireInst.nPrize == 0)
 		{
 			m_Button_GetPrize.GetComponent<BoxCollider>().enabled = true;
