@@ -75,13 +75,14 @@ public class EnlivenHelper : Singleton<EnlivenHelper>
 					aItem.FillParam(nCount, 0);
 
 				}break;
-				// An unknown type does not advance i, so the loop never ends on such input.
+				// An unknown type field is skipped on its own and no item is added for it.
 				default:
                     Debug.LogError("未知的成就奖励类型");
-					break;
+					i++;
+					continue;
 				}
 
-				// Every parsed group is added, including the empty item from an unknown type.
+				// Every parsed group is added.
 				enliv.prizes.Add(aItem);
 
 			}
