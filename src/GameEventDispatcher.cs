@@ -34,6 +34,6 @@ public class GameEventDispatcher : Singleton<GameEventDispatcher> {
 
     public void Clear()
     {
-        funEventDelegates = null;
+        funEventDelegates = new EventProtoType[31];
     }
 }
