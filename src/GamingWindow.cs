@@ -304,6 +304,7 @@ public class GamingWindow : MonoBehaviour {
                         else
                         {
                             GameData.ShowNotice(result);
+                            SetInfo();
                         }
                     });
                 }
@@ -331,6 +332,7 @@ public class GamingWindow : MonoBehaviour {
                         else
                         {
                             GameData.ShowNotice(result);
+                            SetInfo();
                         }
                     });
                 }
@@ -353,6 +355,7 @@ public class GamingWindow : MonoBehaviour {
                         else
                         {
                             GameData.ShowNotice(result);
+                            SetInfo();
                         }
                     });
                 }
@@ -361,9 +364,7 @@ public class GamingWindow : MonoBehaviour {
                 return;
         }
 
-        // Runs right after the request is sent, before any reply, so the buttons unlock without
-        // waiting for the server.
-        SetInfo();
+        // The buttons unlock only in the reply handlers above, once the server has answered.
     }
 
     void Close_GamingWindow()

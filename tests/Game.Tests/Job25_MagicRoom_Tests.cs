@@ -67,6 +67,22 @@ public class MagicRoomTests
     }
 
     [Fact]
+    public void Job25_MagicRoom_ModesStayLockedUntilTheDrawIsAnswered()
+    {
+        TestGame.Boot();
+        GamingWindow window = TestGame.Window<GamingWindow>(TestGame.UI.m_GamingWindow);
+        TestGame.Reply(7101, "{\"mi\":0,\"ha\":0}");
+        Switch(EUI_Type.Gaming_Gold);
+        TestGame.Answered(7101);
+        TestGame.Reply(7102, "{}", 1);
+        TestGame.Send(Button<Gaming_Enter>(), "OnClick");
+        Button<Gaming_Play>().gameObject.SendMessage("OnClick");
+        Assert.False(window.m_Button_Mode_0.GetComponent<BoxCollider>().enabled);
+        TestGame.Answered(7102);
+        Assert.True(window.m_Button_Mode_0.GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
     public void Job25_MagicRoom_GemPriceStepsUpAfterFreeDraw_ShortGemsOpenPayTip()
     {
         TestGame.Boot();
