@@ -25,7 +25,7 @@ class Encrypt
         }
         catch
         {
-            return encryptString;
+            throw;
         }
     }
 
