@@ -10,8 +10,14 @@ public class HideGuideEffect : MonoBehaviour {
 	void Update () {
 		if(Windows.Length > 0)
 		{
-			// Later windows are applied after earlier ones, so the last non-null window decides
-			// visibility.
+			// Any open window hides the effect; the effect shows only when every non-null
+			// window is closed.
+			for(int i = 0; i < Windows.Length; i++)
+				if(Windows[i] && Windows[i].active)
+				{
+					setEffect(Windows[i]);
+					return;
+				}
 			for(int i = 0; i < Windows.Length; i++)
 				setEffect(Windows[i]);
 		}
