@@ -45,8 +45,8 @@ public class InvestContentHelper : Singleton<InvestContentHelper>
 	{
 		CSAskInvestExe cs = new CSAskInvestExe();
 		cs.uid = Singleton<PlayerHelper>.InStance().mUID;
-		// Cost check uses the tier for the current count; m_time of 5 or more would throw.
-		if (Singleton<PlayerHelper>.InStance().GetGem() < m_prizes[m_time])
+		// Cost check uses the tier for the current count; a count past the last tier is refused.
+		if (m_time >= m_prizes.Length || Singleton<PlayerHelper>.InStance().GetGem() < m_prizes[m_time])
 		{
 			return;
 		}
