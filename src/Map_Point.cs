@@ -61,7 +61,7 @@ public class Map_Point : MonoBehaviour {
     // 关卡点的资源已经存在：. 根据关卡的实际提乾，完成相应操作.检查合适变为激活通关状态还是未激活状态
     // 更换时，调用Reset
     void Reset() { // 供外部调用
-        // May return null; then every visual is hidden and clicks still read m_Point_Tle.
+        // May return null; then every visual is hidden and clicks are ignored.
         m_Point_Tle = Singleton<MapHelper>.InStance().FindMapMissionPoint(m_nPointID);
 
         if (m_Point_Tle == null)
@@ -207,6 +207,11 @@ public class Map_Point : MonoBehaviour {
             return;
         }
 
+        if (m_Point_Tle == null)
+        {
+            return;
+        }
+
         // Set before the move so a later map reload centres on this point.
         GameData.m_nCurPoint = m_nPointID;
 
@@ -239,7 +244,7 @@ public class Map_Point : MonoBehaviour {
         // Every point is locked on any reveal, not only the one shown.
         m_ftLockTime = Time.time;
 
-        if (nID == m_Point_Tle.nID)
+        if (m_Point_Tle != null && nID == m_Point_Tle.nID)
         {
             HideAll();
             m_BG_Disable.SetActive(true);
