@@ -62,7 +62,9 @@ public class MissionLottoHelper : Singleton<MissionLottoHelper>
     public void OnAskMissionLotto(Action<JsonData> cb)
 	{
         //客户端预算
+        int nCached = mPrizesCache.Count;
         ItemDesc prize = Play();
+        bool bDrawn = mPrizesCache.Count < nCached;
         
 
         CSAskMissionSEvaLotto ask = new CSAskMissionSEvaLotto();
@@ -87,6 +89,10 @@ public class MissionLottoHelper : Singleton<MissionLottoHelper>
                 // Gems is set to the server's total instead of subtracting a cost.
                 Singleton<PlayerHelper>.InStance().SetGem(nGems);
                 Singleton<PlayerHelper>.InStance().AddItem(prize);
+            }
+            else if (bDrawn)
+            {
+                mPrizesCache.Add(prize);
             }
 
             if (cb != null)
@@ -147,9 +153,9 @@ public class MissionLottoHelper : Singleton<MissionLottoHelper>
         // money prize (50) the range is 0 to 5200, and money wins for values from 200 up.
         int rad = Randomy.RandomInt(0, nWeight * 100);
 
-        ItemDesc val = null;
+        ItemDesc val = new ItemDesc();
 
-        int removeIndex = 0;
+        int removeIndex = -1;
         int wBase = 0;
 
         for (int i = 0; i < mPrizesCache.Count; i++)
@@ -172,9 +178,9 @@ public class MissionLottoHelper : Singleton<MissionLottoHelper>
             wBase += (wMine * 100);
         }
 
-        // If no band matches or the cache is empty, val stays null; index 0 is still removed, and
-        // on an empty list this throws.
-        mPrizesCache.RemoveAt(removeIndex);
+        // If no band matches or the cache is empty, an empty prize is returned and nothing is removed.
+        if (removeIndex >= 0)
+            mPrizesCache.RemoveAt(removeIndex);
 
         return val;
     }

@@ -51,6 +51,17 @@ public class Job17EggTests
     }
 
     [Fact]
+    public void Job17_Egg_RefusedDrawKeepsItsPrizeInThePool()
+    {
+        List<Egg_Element> eggs = new List<Egg_Element>();
+        OpenAfterSRun(eggs);
+        TestGame.Reply(6404, "{}", 1);
+        TestGame.Send(eggs[0], "SelectOne");
+        TestGame.Answered(6404);
+        Assert.Equal(3, Singleton<MissionLottoHelper>.InStance().mPrizesCache.Count);
+    }
+
+    [Fact]
     public void Job17_Egg_PaidDrawWithoutGemsOpensPayTipAndSendsNothing()
     {
         List<Egg_Element> eggs = new List<Egg_Element>();
