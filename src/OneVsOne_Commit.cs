@@ -43,6 +43,7 @@ public class OneVsOne_Commit : MonoBehaviour {
 			}else{
 				
 				GameData.ShowNotice (result);
+				gameObject.SetActive(true);
 			}
 		});
 		
