@@ -158,7 +158,7 @@ public class OneVsOne_Play : MonoBehaviour {
 		m_nProgress++;
 		// When fewer than 5 items remain, the outfit is done and the score button shows. For
 		// example, 12 items give steps 0 and 1, and step 2 ends the picks.
-		if(m_nProgress * 5 >= m_AttireData.Count)
+		if((m_nProgress + 1) * 5 > m_AttireData.Count)
 		{//  至此搭配结束
 			m_Button_Score.SetActive(true);
 		}else{

@@ -61,6 +61,24 @@ public class HeartArenaTests
     }
 
     [Fact]
+    public void Job26_HeartArena_AShortLastGroupEndsThePicks()
+    {
+        TestGame.Boot();
+        OneVsOne_Play play = TestGame.Attach<OneVsOne_Play>(TestGame.UI.m_1v1_Play);
+        for (int i = 0; i < 2; i++)
+        {
+            play.m_Element_List.Add(TestGame.Step(TestGame.Widget("Step", play.gameObject)).gameObject);
+        }
+        SCRetSearchHeartMatch match = new SCRetSearchHeartMatch();
+        match.cloths = new System.Collections.Generic.List<int> { 3001, 1001, 2002, 1002, 2001, 6001, 7001 };
+        TestGame.UI.m_1v1_Play.SetActive(true);
+        TestGame.Send(play, "Reset", match);
+        TestGame.Send(play, "SelectOne", 1001);
+        Assert.True(play.m_Button_Score.activeSelf);
+        TestGame.NoErrors();
+    }
+
+    [Fact]
     public void Job26_HeartArena_RankingReviveAndPrize()
     {
         TestGame.Boot();
