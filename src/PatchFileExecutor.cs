@@ -64,6 +64,7 @@ public class PatchFileExecutor: IGComponent
 			if(md5 !=  disp.mPatchFileFormat.files[i].md5)
 			{
 				DebugLogManager.LogError("文件:" + disp.mPatchFileFormat.files[i].name + "MD5值不匹配");
+				continue;
 			}
 
 			if(File.Exists(dstfile))
