@@ -161,6 +161,12 @@ public class PlayerMissionHelper : Singleton<PlayerMissionHelper>
                     Singleton<MissionLottoHelper>.InStance().mPrizesCache.Add(ii);
                 }
             }
+            if(result != (int)EGameExitType.EGET_OK) {
+                if (cb != null) {
+                    cb(resp);
+                }
+                return;
+            }
             // 更新任务分数
             MissionStatus missionStatus = FindMapMissionStatus(missionpt.nMissionID);
             if(missionStatus == null) {

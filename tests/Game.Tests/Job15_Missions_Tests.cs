@@ -103,6 +103,7 @@ public class Job15MissionTests
         TestGame.Send(score, "CommitMission");
         TestGame.Answered(6402);
         Assert.Equal("操作失败", TestGame.Text(notice.m_InfoLabel));
+        Assert.Null(Singleton<PlayerMissionHelper>.InStance().FindMapMissionStatus(2));
         TestGame.Frames(200);
         Assert.False(score.m_Text_BG.activeSelf || score.m_Button_Share.activeSelf);
         TestGame.NoErrors();
