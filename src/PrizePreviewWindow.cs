@@ -43,8 +43,13 @@ public class PrizePreviewWindow : MonoBehaviour
 		// There must be a prepared element for each preview item, or the index goes out of range.
 		for(int i=0;i<lstItemDesc.Count;i++)
 		{
+			m_ElementList[i].SetActive(true);
 			m_ElementList[i].SendMessage("SetIndex",i,SendMessageOptions.DontRequireReceiver);
 			m_ElementList[i].SendMessage("SetData",lstItemDesc[i],SendMessageOptions.DontRequireReceiver);
+		}
+		for(int i=lstItemDesc.Count;i<m_ElementList.Count;i++)
+		{
+			m_ElementList[i].SetActive(false);
 		}
 	}
 	
