@@ -63,6 +63,7 @@ namespace Simple2D
             {
                 _response = null;
                 OnError(www.error);
+                yield break;
             }
             Debug.Log("[debuginfo::]" + www.text);
             OnResponse(www.text);
