@@ -177,7 +177,7 @@ public class StartWindow : MonoBehaviour {
         info.uid = Singleton<PlayerHelper>.InStance().mUID;
         Singleton<UnityHttpHelper>.InStance().Post(info, 5000, resp => {
             nResult = (int)resp["result"];
-            int nSign = (int)resp["sign"];
+            int nSign = nResult == (int)SERVER_ERR_CODE.SERVER_OK ? (int)resp["sign"] : -1;
             Debug.Log(string.Format("7天奖励 result {0} sign {1}", nResult, nSign));
             if (nResult == (int)SERVER_ERR_CODE.SERVER_OK)
             {

@@ -18,6 +18,18 @@ public class StartTests
     }
 
     [Fact]
+    public void Job03_LoadPlayerData_RefusedSevenDayInfoStillEndsInLogInSuccess()
+    {
+        TestGame.Boot(login: false);
+        TestGame.Reply(6902, "{}", 1);
+        StartWindow start = null;
+        TestGame.Run(() => (start = Scenes.ShownStartWindow()) != null);
+        TestGame.Send(start.YouKeBtn, "OnClick");
+        TestGame.Run(() => CommonData.bLogIn);
+        Assert.Contains("[server] cmd 6901 -> err 2", TestGame.Log.ToString());
+    }
+
+    [Fact]
     public void Job03_PowerRecover_EachIntervalAddsTheGrantedPower()
     {
         TestGame.Boot();
