@@ -56,6 +56,7 @@ public class MonthPrize_Element : MonoBehaviour
 		m_Label_Info.GetComponent<UILabel>().text = string.Empty;
 		m_Label_ReAttend.GetComponent<UILabel>().text = string.Empty;
 		m_nReAttendCost = 0;
+		m_eType = EGameItemType.EITEM_TYPE_INVALID;
 
 		// The per-type cases each set their own icon and label. A type not listed here leaves
 		// every icon hidden and the label empty.
@@ -87,8 +88,8 @@ public class MonthPrize_Element : MonoBehaviour
 			// cost at 0.
 			m_nReAttendCost = m_Data.ctx.recost;
 
-			 // m_eType is never reset at the top of SetData. Once a cell has shown an outfit, it
-			 // keeps treating later days as outfit days.
+			 // m_eType is reset at the top of SetData, so only the current day's type decides
+			 // whether it is treated as an outfit day.
 			 m_eType = EGameItemType.EITEM_TYPE_ATTIRE;
 
 			if(null == m_GameData)
