@@ -12,7 +12,7 @@ public class iTweenPath : MonoBehaviour {
 	void Start () {
 		
 		//平滑轨迹移动
-		iTween.MoveTo(gameObject, iTween.Hash("path",path,"time",1,"easetype",iTween.EaseType.linear,"looptype",iTween.LoopType.loop,"movetopath",false ));
+		iTween.MoveTo(gameObject, iTween.Hash("path",path,"time",m_time,"easetype",iTween.EaseType.linear,"looptype",iTween.LoopType.loop,"movetopath",false ));
 		
 	}
 }
