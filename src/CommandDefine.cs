@@ -1,5 +1,5 @@
 /// <summary>
-/// Client request codes: each value is the number in the comment above its Gen1.cs message class.
+/// Client request codes: each value is the number in the comment above its MessageDef.cs message class.
 /// </summary>
 public enum CommandDefine
 {

@@ -1,4 +1,4 @@
-// Sizes and default results of the message classes in Gen1.cs.
+// Sizes and default results of the message classes in MessageDef.cs.
 
 public enum LadyShopDefine
 {
